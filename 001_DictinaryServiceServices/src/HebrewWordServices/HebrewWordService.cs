@@ -1,0 +1,101 @@
+using Dictinary.Service.Services.BaseServices;
+using Dictionary.Core.Models;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Dictinary.Service.Services.HebrewWordServices
+{
+    /// <summary>
+    /// service for getting the Hebrew words.
+    /// </summary>
+    public class HebrewWordService : IHebrewWordService
+    {
+        /// <summary>
+        /// returns a single Hebrew word which matches with the selected word.
+        /// </summary>
+        /// <param name="SelectedItem"> the selected word</param>
+        /// <param name="words"> the list of Hebrew words</param>
+        public Words GetWordFromSelectedWord(string SelectedItem, List<HebrewWord> words)
+        {
+            // An unmatched word returns this empty Words object, never null.
+            var word = new Words();
+            try
+            {
+                // ToLower uses the current culture. A null SelectedItem throws, and the catch
+                // rethrows it with the message extended.
+                var items = words.Where(c => c.Word?.ToLower() == SelectedItem.ToLower());
+                if (items != null && items.Count() > 0)
+                {
+                    word = items.Select(c => new Words()
+                    {
+                        Word = c.Word,
+                        wordId = c.Id,
+                        engId = c.EnglishWordId,
+                        WordDefinition = c.HebrewDefinition
+                    }).FirstOrDefault();
+                }
+            }
+            catch (Exception ex) { throw new Exception(ex.Message + " an error while getting the correspondent English word Id of an arabic word."); }
+            return word;
+        }
+        /// <summary>
+        /// gets Hebrew words that starts with the searched word.
+        /// </summary>
+        /// <param name="searchWord"></param>
+        public List<string> GetWordsFromSearchBox(string searchWord, List<HebrewWord> words)
+        {
+            List<string> words1 = new List<string>();
+            try
+            {
+                // The comparison is ordinal and ignores case. An empty searchWord matches every
+                // entry with a non-null Word.
+                var listOfwords = words.Where(c => c.Word?.StartsWith(searchWord, StringComparison.OrdinalIgnoreCase) ?? false);
+                if (listOfwords != null)
+                {
+                    // Lowercasing before Distinct merges casings, and Take(5) keeps the first five
+                    // unique suggestions in list order.
+                    words1 = listOfwords.Select(c => c.Word?.ToLower()).Distinct().Take(5).ToList();
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message + " an error while getting hebrew words once user type tigrinya word in the search box.");
+            }
+            return words1;
+        }
+        /// <summary>
+        /// returns Hebrew words equivalent to the english one which is specified by the english word Id.
+        /// </summary>
+        /// <param name="SelectedItemId"> the selected item Id</param>
+        public IEnumerable<Words> GetWordsFromSelectedId(int SelectedItemId, List<HebrewWord> words)
+        {
+            // If no entry links to the id, an empty list is returned, not null.
+            IEnumerable<Words> words1 = new List<Words>();
+            try
+            {
+                // Distinct uses the entity type's default equality, and ToList takes a snapshot of
+                // the matches.
+                var words2 = words.Where(c => c?.EnglishWordId == SelectedItemId).Distinct().ToList();
+
+                if (words2.Count > 0)
+                {
+                    // The mapping is deferred and runs at enumeration, outside the try block,
+                    // building new objects each time.
+                    words1 = words2.Select(c => new Words()
+                    {
+                        Word = c.Word,
+                        engId = c.EnglishWordId,
+                        wordId = c.Id,
+                        WordDefinition = c.HebrewDefinition
+                    });
+                }
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message + " an error while getting hebrew word.");
+            }
+            return words1;
+        }
+    }
+}

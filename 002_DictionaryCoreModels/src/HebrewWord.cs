@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+namespace Dictionary.Core.Models
+{
+    public class HebrewWord
+    {
+        public int Id { get; set; }
+        public string Word { get; set; }
+        public string HebrewDefinition { get; set; }
+        /// <summary>
+        /// Links to the English entry's Id; being a plain int, it defaults to 0 if unset.
+        /// </summary>
+        public int EnglishWordId { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace TigrinyaDictionary.Models
+{
+    /// <summary>
+    /// Simple id, text and description item.
+    /// </summary>
+    public class Item
+    {
+        public string Id { get; set; }
+        public string Text { get; set; }
+        public string Description { get; set; }
+    }
+}

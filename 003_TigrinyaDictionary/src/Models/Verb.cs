@@ -1,0 +1,17 @@
+namespace TigrinyaDictionary.Models
+{
+    /// <summary>
+    /// Verb sense of an English word, linked back through engId.
+    /// </summary>
+    public class Verb
+    {
+        public int verbId { get; set; }
+        public string definition { get; set; }
+        public string example { get; set; }
+        public string phonetic { get; set; }
+        public string synonymous { get; set; }
+        public string word { get; set; }
+        public int engId { get; set; }
+        public EngWord engword { get; set; }
+    }
+}

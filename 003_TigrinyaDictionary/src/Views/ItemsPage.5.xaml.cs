@@ -1,0 +1,10 @@
+using System.ComponentModel;
+using Xamarin.Forms;
+
+namespace TigrinyaDictionary.Views
+{
+    [DesignTimeVisible(true)]
+	public partial class ItemsPage : ContentPage
+	{
+    }
+}
