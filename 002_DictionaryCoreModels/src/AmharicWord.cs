@@ -9,6 +9,7 @@ namespace Dictionary.Core.Models
     {
         public int Id { get; set; }
         public string Word { get; set; }
+        public string AmharicDefinition { get; set; }
         public int EnglishWordId { get; set; }
     }
 }

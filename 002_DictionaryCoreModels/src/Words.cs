@@ -13,6 +13,7 @@ namespace Dictionary.Core.Models
         public string wordType { get; set; }
         public string tigpronoun { get; set; }
         public string example { get; set; }
+        public string WordDefinition { get; set; }
         public int engId { get; set; }
         public int tigId { get; set; }
     }

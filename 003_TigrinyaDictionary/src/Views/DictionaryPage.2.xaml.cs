@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TigrinyaDictionary.DTO;
 using TigrinyaDictionary.Models;
 
 namespace TigrinyaDictionary.Views
@@ -191,11 +190,13 @@ namespace TigrinyaDictionary.Views
             }
         }
         /// <summary>
-        /// Only the English list is reloaded here. The other tables keep what is already in memory.
+        /// Only the English list is reloaded here, with the recent and favourite lists. The other
+        /// tables keep what is already in memory.
         /// </summary>
         private async Task SetRecentlySearchedAndFavoriteWords()
         {
             englishWords = await App.Database.GetEnglishWordsListAsync();
+            await setRecentAndFavoriteListViewAsync();
         }
 
         /// <summary>

@@ -4,12 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using TigrinyaDictionary.ViewModels;
-using TigrinyaDictionary.ViewModel;
 using TigrinyaDictionary.Views;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Xamarin.Essentials.Permissions;
 using TigrinyaDictionary.Helpers;
 using System.Threading.Tasks;
 using Dictionary.Core.Models;
@@ -338,6 +336,9 @@ namespace TigrinyaDictionary.Views
 
             tigrinyaPronouncation1.IsVisible = true;
             tigrinyaPronouncation1.Text = resultsList[0]?.Word;
+            // Only the Tigrinya service fills tigWord, with the Ge'ez pronunciation.
+            tigrinyaGeezPronouncation.Text = resultsList[0]?.tigWord;
+            tigrinyaGeezPronouncation.IsVisible = !string.IsNullOrEmpty(tigrinyaGeezPronouncation.Text);
             targetLanguageWord = resultsList[0]?.Word;
         }
         /// <summary>
@@ -438,7 +439,7 @@ namespace TigrinyaDictionary.Views
         }
         async void AskButton_Clicked(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new MainChatPage());
+            await Navigation.PushAsync(new ChatPage());
         }
         /// <summary>
         /// This handler opens TranslationPage, the same page as the translation button.

@@ -7,6 +7,8 @@ namespace TigrinyaDictionary.Views
     {
         private sealed partial class az
         {
+            internal object[] parentValues;
+
             /// <summary>
             /// Each call builds a new element tree for one list item. The bindings resolve against
             /// the item's BindingContext.

@@ -202,6 +202,8 @@ namespace TigrinyaDictionary.Views
 
             AssignVariables();
             InitializeComponent();
+            RecentlySearchedWordsList.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            FavoriteWordsList.ItemTemplate = new DataTemplate(() => new az { parentValues = new object[] { this } }.LoadDataTemplate());
 
             SourceLanguage.SelectedIndex = 2;
             DestinationLanguage.SelectedIndex = 7;

@@ -4,8 +4,10 @@ namespace TigrinyaDictionary.Views
 {
 	public partial class Favorites : ContentPage
 	{
-		private sealed partial class br
+		internal sealed partial class br
 		{
+			internal object[] parentValues;
+
 			internal object LoadDataTemplate()
 			{
 				var viewCell = new ViewCell();

@@ -62,6 +62,8 @@ namespace TigrinyaDictionary.Views
             _iWordService = DependencyService.Get<IWordService>();
             AssignVariables();
             InitializeComponent();
+            RecentlySearchedWordsList.ItemTemplate = new DataTemplate(LoadDataTemplate);
+            FavoriteWordsList.ItemTemplate = new DataTemplate(LoadDataTemplate);
             // Runs after InitializeComponent because the result feeds the notification; it picks
             // and stores a new word each time the page is built.
             var wordOfTheDay = SetWordOfTheDay();
@@ -270,6 +272,14 @@ namespace TigrinyaDictionary.Views
             }
 
         }
+        private async Task<List<Recent>> GetRecentSearchedWordsList()
+        {
+            return await _iRecentSearchWordService.GetRecentSearchListAsync();
+        }
+        private async Task<List<Favourite>> GetFavoriteWordsList()
+        {
+            return await _iFavoriteWordService.GetFavoritesListAsync();
+        }
         /// <summary>
         /// Checks if premium is already existed.
         /// </summary>
@@ -285,7 +295,7 @@ namespace TigrinyaDictionary.Views
         }
         private async void AskButton_Clicked(object sender, EventArgs e)
         {
-            await Navigation.PushAsync(new MainChatPage());
+            await Navigation.PushAsync(new ChatPage());
         }
         private async void DictionaryButoon_Clicked(object sender, EventArgs e)
         {

@@ -57,25 +57,25 @@ namespace TigrinyaDictionary.Views
 
         /// <summary>
         /// Dictionary.Add throws on a duplicate key, so this must run only when the id has no entry
-        /// yet. Subscribe only opens a popup and stores nothing, so it opens again on each pick.
+        /// yet. Premium only opens a popup and stores nothing, so it opens again on each pick.
         /// </summary>
         async Task SetNavigationPage(int id)
         {
             switch (id)
             {
-                case (int)MenuItemType.Dictionary:
+                case (int)MenuItemType.Browse:
 
                     MenuPages.Add(id, new NavigationPage(new ItemsPage()));
                     break;
-                case (int)MenuItemType.TigrinyaLoc:
+                case (int)MenuItemType.Translate:
 
                     MenuPages.Add(id, new NavigationPage(new Views.TranslationPage()));
                     break;
-                case (int)MenuItemType.Chat:
+                case (int)MenuItemType.MainChatPage:
 
-                    MenuPages.Add(id, new NavigationPage(new MainChatPage()));
+                    MenuPages.Add(id, new NavigationPage(new ChatPage()));
                     break;
-                case (int)MenuItemType.English:
+                case (int)MenuItemType.Dictionary:
 
                     MenuPages.Add(id, new NavigationPage(new DictionaryPage()));
                     break;
@@ -87,7 +87,7 @@ namespace TigrinyaDictionary.Views
 
                     MenuPages.Add(id, new NavigationPage(new Views.Contact()));
                     break;
-                case (int)MenuItemType.Bookmarks:
+                case (int)MenuItemType.Favorites:
 
                     MenuPages.Add(id, new NavigationPage(new Views.Favorites()));
                     break;
@@ -95,7 +95,7 @@ namespace TigrinyaDictionary.Views
 
                     MenuPages.Add(id, new NavigationPage(new Views.RecentPage()));
                     break;
-                case (int)MenuItemType.Subscribe:
+                case (int)MenuItemType.Premium:
                     await PopupNavigation.Instance.PushAsync(new PremiumPage(), true);
                     break;
                 case (int)MenuItemType.Settings:

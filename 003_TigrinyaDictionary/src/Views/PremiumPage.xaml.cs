@@ -1,4 +1,3 @@
-using Rg.Plugins.Popup.Extensions;
 using TigrinyaDictionary.Services.InAppPurchases;
 using TigrinyaDictionary.Models;
 using Xamarin.Forms;

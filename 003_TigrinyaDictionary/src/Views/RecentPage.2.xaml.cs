@@ -9,6 +9,32 @@ namespace TigrinyaDictionary.Views {
     /// RecentPage
     /// </summary>
     public partial class RecentPage : ContentPage {
+
+        private ToolbarItem Recent;
+        private SearchBar RecentSearchBar;
+        private StackLayout SearchPanel;
+        private StackLayout searchBarSection;
+        private ListView SearchRecentWordsListView;
+        private StackLayout NoResultsSection;
+        private Label NoResultsLabel;
+        private StackLayout RecentSearchedListSection;
+        private Button ClearAllRecentSearches;
+        private ListView RecentSearchedList;
+
+        /// <summary>
+        /// Both lists draw the favourites' card, as a recent search has the same fields.
+        /// </summary>
+        private class RecentSearchesTemplate {
+            internal object[] parentValues;
+            internal RecentPage root;
+
+            internal object LoadDataTemplate() {
+                return new Favorites.br { parentValues = parentValues }.LoadDataTemplate();
+            }
+        }
+
+        private sealed class SearchResultsTemplate : RecentSearchesTemplate {
+        }
         
         /// <summary>
         /// Builds the page in code; shared colours feed both resources and theme pairs.

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Android.Content;
 using Android.Graphics.Drawables;
-using Android.Util;
 using Android.Views;
 using Android.Widget;
 using TigrinyaDictionary.Controls;
@@ -9,6 +8,7 @@ using TigrinyaDictionary.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(ExtendedEditorControl), typeof(CustomEditorRenderer))]
 namespace TigrinyaDictionary.Droid.Renderers {
     /// <summary>
     /// Android renderer for ExtendedEditorControl that adds placeholder text and color, a rounded

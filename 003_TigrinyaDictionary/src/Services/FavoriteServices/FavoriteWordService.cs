@@ -44,6 +44,14 @@ namespace TigrinyaDictionary.Services.FavoriteServices
             return await App.Database.GetFavouritesListAsync();
         }
 
+        public bool HasFavoriteWords()
+        {
+            bool hasFavoriteWords = false;
+            // Task.Run keeps the awaited query off the blocked caller's context.
+            Task.Run(async () => { hasFavoriteWords = (await GetFavoritesListAsync()).Count > 0; }).Wait();
+            return hasFavoriteWords;
+        }
+
         /// <summary>
         /// Text values go through EscapeSql because they are concatenated into the SQL text.
         /// </summary>

@@ -18,6 +18,10 @@ namespace TigrinyaDictionary.Services.FavoriteServices
         /// </summary>
         string GetHtmlDecode(string htmlCode);
         Task<List<Favourite>> GetFavoritesListAsync();
+        /// <summary>
+        /// Synchronous, for a page deciding which sections to show.
+        /// </summary>
+        bool HasFavoriteWords();
 
 
     }

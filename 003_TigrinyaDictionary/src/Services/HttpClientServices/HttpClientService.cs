@@ -1,5 +1,4 @@
 using Dictionary.Core.Models.Response;
-using Dictionary.Core.Models.Response.WordTranslationApiResponse;
 using Newtonsoft.Json;
 using RestSharp;
 using System;

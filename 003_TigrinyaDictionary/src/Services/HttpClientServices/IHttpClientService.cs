@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Dictionary.Core.Models;
-using Dictionary.Core.Models.Request;
 using Dictionary.Core.Models.Response;
 using TigrinyaDictionary.Models;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Dictionary.Core.Models;
+using TigrinyaDictionary.Models;
 
 namespace TigrinyaDictionary.Services.PaymentServices
 {

@@ -17,6 +17,10 @@ namespace TigrinyaDictionary.Services.RecentSearchServices
         Task<bool> InsertRecentSearchWordAsync(Recent recent);
         Task<bool> DeleteAllRecentSearchAsync();
         Task<List<Recent>> GetRecentSearchListAsync();
+        /// <summary>
+        /// Synchronous, for a page deciding which sections to show.
+        /// </summary>
+        bool HasRecentSearches();
 
 
     }

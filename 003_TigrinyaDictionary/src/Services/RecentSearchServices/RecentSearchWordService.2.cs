@@ -13,5 +13,13 @@ namespace TigrinyaDictionary.Services.RecentSearchServices
             List<Recent> recentlist =  await App.Database.GetRecentSearchWordsListAsync();
             return recentlist.OrderByDescending(c => c.Id).ToList();
         }
+
+        public bool HasRecentSearches()
+        {
+            bool hasRecentSearches = false;
+            // Task.Run keeps the awaited query off the blocked caller's context.
+            Task.Run(async () => { hasRecentSearches = (await GetRecentSearchListAsync()).Count > 0; }).Wait();
+            return hasRecentSearches;
+        }
     }
 }

@@ -1,0 +1,15 @@
+namespace Dictionary.Core.Models
+{
+    /// <summary>
+    /// Italian adjective meaning of the Italian word it points to by ItalianWordId.
+    /// </summary>
+    public class ItalianAdjective
+    {
+        public int ItalianWordId { get; set; }
+        public string ItalianWord { get; set; }
+        public string Definition { get; set; }
+        public string Example { get; set; }
+        public string Synonymous { get; set; }
+        public string Phonetic { get; set; }
+    }
+}
