@@ -62,6 +62,8 @@ namespace Device
         /// </summary>
         public void Launch()
         {
+            // The app's data folder, which a phone makes when it installs the app.
+            Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create);
             MessagingCenter.Subscribe<Page, AlertArguments>(this, Page.AlertSignalName, (page, alert) =>
             {
                 Console.WriteLine($"[alert] {alert.Title}: {alert.Message} ({alert.Cancel})");
