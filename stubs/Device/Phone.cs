@@ -89,10 +89,10 @@ namespace Device
                     Appear(Root.Detail);
                 }
             };
-            root.SendAppearing();
+            Appear(root);
             if (Root != null)
             {
-                Root.Master.SendAppearing();
+                Appear(Root.Master);
                 Appear(Root.Detail);
             }
         }
@@ -114,13 +114,19 @@ namespace Device
                 };
                 navigation.PropertyChanged += (sender, e) =>
                 {
-                    if (e.PropertyName == nameof(NavigationPage.CurrentPage))
+                    if (e.PropertyName == nameof(NavigationPage.CurrentPage) && navigation.CurrentPage != null)
                     {
-                        navigation.CurrentPage?.SendAppearing();
+                        Appear(navigation.CurrentPage);
                     }
                 };
             }
+            // A page with a renderer is platform-enabled; only then does it send its alerts.
+            page.IsPlatformEnabled = true;
             page.SendAppearing();
+            if (page is NavigationPage shown && shown.CurrentPage != null)
+            {
+                Appear(shown.CurrentPage);
+            }
         }
 
         /// <summary>

@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Android.Graphics.Drawables;
+using TigrinyaDictionary;
+using TigrinyaDictionary.Controls;
+using TigrinyaDictionary.Droid;
+using TigrinyaDictionary.Droid.Generic;
+using TigrinyaDictionary.Droid.Renderers;
+using TigrinyaDictionary.Models;
+using TigrinyaDictionary.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public async Task StartOpensHomeWithAWordOfTheDayFromTheSeed()
+        {
+            var home = TestApp.Home;
+            Assert.True(File.Exists(Path.Combine(TestApp.DataFolder, "DictionaryG.db")));
+
+            await TestApp.Until(() => TestApp.Field<View>(home, "WordOfTheDaySection").IsVisible);
+            var word = TestApp.Field<Label>(home, "WordOfTheDay").Text;
+            var seeded = await App.Database.GetEnglishWordsListAsync();
+            var stored = await App.Database.GetWordOfTheDayListAsync();
+            Assert.Contains(stored, day => seeded.Single(w => w.Id == day.WordId).Word == word);
+            Assert.Contains("[alarm] set for " + DateTime.Now.ToString("dd-MM-yyyy") + " 08:00", TestApp.Printed);
+        }
+
+        [Fact]
+        public void CopiesTheDatabaseOnlyWhereThereIsNone()
+        {
+            _ = TestApp.Phone;
+            var path = Path.Combine(TestApp.DataFolder, "DictionaryG.db");
+            var inUse = File.ReadAllBytes(path);
+            Assert.Equal(path, new FileAccessHelper().GetLocalFilePath("DictionaryG.db"));
+            Assert.Equal(inUse, File.ReadAllBytes(path));
+
+            var fresh = Path.Combine(Path.GetTempPath(), "tigrinya-fresh-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(fresh);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", fresh);
+            try
+            {
+                var copied = new FileAccessHelper().GetLocalFilePath("DictionaryG.db");
+                Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Assets", "DictionaryG.db")), File.ReadAllBytes(copied));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_DATA_HOME", TestApp.DataFolder);
+            }
+        }
+
+        [Fact]
+        public async Task DeliversANotificationDueNowAndHomeShowsIt()
+        {
+            var manager = (AndroidNotificationManager)DependencyService.Get<INotificationManager>();
+            NotificationEventArgs received = null;
+            EventHandler handler = (sender, e) => received = (NotificationEventArgs)e;
+            manager.NotificationReceived += handler;
+            try
+            {
+                var start = TestApp.Printed.Length;
+                manager.SendNotification("Word", "later", DateTime.Now.AddHours(1));
+                manager.SendNotification("Word", "house", DateTime.Now.AddMinutes(-1));
+                await TestApp.Until(() => received != null);
+                Assert.Equal(("Word", "house"), (received.Title, received.Message));
+                await TestApp.Until(() => TestApp.Printed.Substring(start).Contains("[alert] Notification"));
+                Assert.Contains("[notification] Word: house", TestApp.Printed.Substring(start));
+                Assert.DoesNotContain("[notification] Word: later", TestApp.Printed.Substring(start));
+            }
+            finally
+            {
+                manager.NotificationReceived -= handler;
+            }
+        }
+
+        [Fact]
+        public void TheChatEditorGetsItsPlaceholderRoundedBorderAndFiveLines()
+        {
+            _ = TestApp.Phone;
+            Assert.Equal(typeof(CustomEditorRenderer), Registrar.Registered.GetHandlerType(typeof(ExtendedEditorControl)));
+            var editor = new ExtendedEditorControl { Placeholder = "Ask", PlaceholderColor = Color.Red, HasRoundedCorner = true };
+            var renderer = new CustomEditorRenderer(Android.App.Application.Context);
+            renderer.SetElement(editor);
+
+            Assert.Equal(("Ask", "#FFFF0000", 5), (renderer.Control.Hint, renderer.Control.HintTextColor.ToString(), renderer.Control.MaxLines));
+            var border = Assert.IsType<GradientDrawable>(renderer.Control.Background);
+            Assert.Equal((10f, 2), (border.CornerRadius, border.StrokeWidth));
+
+            editor.Placeholder = "Ask again";
+            editor.HasRoundedCorner = false;
+            Assert.Equal("Ask again", renderer.Control.Hint);
+            Assert.IsNotType<GradientDrawable>(renderer.Control.Background);
+        }
+    }
+}
