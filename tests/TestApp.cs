@@ -58,6 +58,18 @@ namespace Tests
             return Printed.Substring(start);
         }
 
+        /// <summary>
+        /// Picks a menu entry; the menu stays open when the entry's page is already shown, and
+        /// the user then closes it.
+        /// </summary>
+        public static async Task<Page> Open(string menuEntry)
+        {
+            await Do("menu", "tap " + menuEntry);
+            Root.IsPresented = false;
+            await Phone.Settle();
+            return Phone.VisiblePage;
+        }
+
         public static string Printed
         {
             get
