@@ -14,6 +14,11 @@ namespace Tests
 {
     public class MenuTests
     {
+        public MenuTests()
+        {
+            _ = TestApp.Phone;
+        }
+
         [Fact]
         public async Task EveryMenuEntryOpensItsPage()
         {
@@ -72,7 +77,6 @@ namespace Tests
         {
             var favourites = DependencyService.Get<IFavoriteWordService>();
             var recents = DependencyService.Get<IRecentSearchWordService>();
-            _ = TestApp.Phone;
             await favourites.DeleteAllFavouritesAsync();
             await recents.DeleteAllRecentSearchAsync();
 

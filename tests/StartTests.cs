@@ -18,6 +18,11 @@ namespace Tests
 {
     public class StartTests
     {
+        public StartTests()
+        {
+            _ = TestApp.Phone;
+        }
+
         [Fact]
         public async Task StartOpensHomeWithAWordOfTheDayFromTheSeed()
         {
@@ -35,7 +40,6 @@ namespace Tests
         [Fact]
         public void CopiesTheDatabaseOnlyWhereThereIsNone()
         {
-            _ = TestApp.Phone;
             var path = Path.Combine(TestApp.DataFolder, "DictionaryG.db");
             var inUse = File.ReadAllBytes(path);
             Assert.Equal(path, new FileAccessHelper().GetLocalFilePath("DictionaryG.db"));
@@ -82,7 +86,6 @@ namespace Tests
         [Fact]
         public void TheChatEditorGetsItsPlaceholderRoundedBorderAndFiveLines()
         {
-            _ = TestApp.Phone;
             Assert.Equal(typeof(CustomEditorRenderer), Registrar.Registered.GetHandlerType(typeof(ExtendedEditorControl)));
             var editor = new ExtendedEditorControl { Placeholder = "Ask", PlaceholderColor = Color.Red, HasRoundedCorner = true };
             var renderer = new CustomEditorRenderer(Android.App.Application.Context);
