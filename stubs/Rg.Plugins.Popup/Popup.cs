@@ -42,11 +42,12 @@ namespace Rg.Plugins.Popup.Pages
         public ScaleAnimation Animation { get; set; }
 
         /// <summary>
-        /// Returning true closes the popup when the background is tapped.
+        /// Returning true handles the tap and keeps the popup open; by default a tap on the
+        /// background closes it.
         /// </summary>
         protected virtual bool OnBackgroundClicked()
         {
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -54,7 +55,7 @@ namespace Rg.Plugins.Popup.Pages
         /// </summary>
         public async Task SendBackgroundClick()
         {
-            if (OnBackgroundClicked())
+            if (!OnBackgroundClicked())
             {
                 await PopupNavigation.Instance.RemovePageAsync(this);
             }
