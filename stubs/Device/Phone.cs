@@ -278,33 +278,44 @@ namespace Device
         }
 
         /// <summary>
-        /// The x:Name of an element, from the page's own fields.
+        /// The x:Name of an element, from the fields of the page or view that holds it.
         /// </summary>
         private static string NameOf(Page page, Element element)
         {
-            for (var type = page.GetType(); type != null && type != typeof(Page); type = type.BaseType)
+            for (var owner = element.Parent; owner != null; owner = owner.Parent)
             {
-                var field = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(f => typeof(Element).IsAssignableFrom(f.FieldType) && ReferenceEquals(f.GetValue(page), element));
-                if (field != null)
+                for (var type = owner.GetType(); type.Assembly != typeof(Element).Assembly; type = type.BaseType)
                 {
-                    return field.Name;
+                    var field = type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(f => typeof(Element).IsAssignableFrom(f.FieldType) && ReferenceEquals(f.GetValue(owner), element));
+                    if (field != null)
+                    {
+                        return field.Name;
+                    }
                 }
             }
             return null;
         }
 
+        /// <summary>
+        /// The text an element shows; an icon font's glyph is written as its code, "\uf144".
+        /// </summary>
         private static string TextOf(Element element)
         {
             switch (element)
             {
                 case Label label:
-                    return label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(span => span.Text)) : label.Text;
+                    return Glyphs(label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(span => span.Text)) : label.Text);
                 case Button button:
-                    return button.Text;
+                    return Glyphs(button.Text);
                 default:
                     return null;
             }
+        }
+
+        private static string Glyphs(string text)
+        {
+            return text == null ? null : string.Concat(text.Select(c => c >= '\ue000' && c <= '\uf8ff' ? $"\\u{(int)c:x4}" : c.ToString()));
         }
 
         /// <summary>
@@ -368,7 +379,7 @@ namespace Device
                 case Label label:
                     return string.IsNullOrWhiteSpace(TextOf(label)) ? null : TextOf(label);
                 case Button button:
-                    return "[" + button.Text + "]";
+                    return "[" + TextOf(button) + "]";
                 case SearchBar searchBar:
                     return $"search box \"{searchBar.Text}\" ({searchBar.Placeholder})";
                 case Editor editor when renderers.TryGetValue(editor, out var renderer) && renderer is EditorRenderer drawn:
@@ -382,9 +393,11 @@ namespace Device
                 case CheckBox checkBox:
                     return checkBox.IsChecked ? "[x]" : "[ ]";
                 case ListView list when list.ItemsSource != null:
-                    return "list:" + string.Concat(list.ItemsSource.Cast<object>().Select(item => "\n      - " + ItemText(list, item)));
-                case ItemsView items when items.ItemsSource != null:
-                    return "list:" + string.Concat(items.ItemsSource.Cast<object>().Select(item => "\n      - " + ItemText(items.ItemTemplate, items, item)));
+                    // A list turned upside down draws its first item at the bottom.
+                    var items = list.ItemsSource.Cast<object>();
+                    return "list:" + string.Concat((list.Rotation == 180 ? items.Reverse() : items).Select(item => "\n      - " + ItemText(list, item)));
+                case ItemsView view when view.ItemsSource != null:
+                    return "list:" + string.Concat(view.ItemsSource.Cast<object>().Select(item => "\n      - " + ItemText(view.ItemTemplate, view, item)));
                 default:
                     return null;
             }
