@@ -67,8 +67,8 @@ namespace TigrinyaDictionary.Views
             // Runs after InitializeComponent because the result feeds the notification; it picks
             // and stores a new word each time the page is built.
             var wordOfTheDay = SetWordOfTheDay();
-            // The title field is still empty here, as SetNotificationTitle is never called before
-            // this point, so the notification carries only the word.
+            // The notification carries the title and the word.
+            SetNotificationTitle();
             SendNotification(wordOfTheDay);
             bool isPaymentExisted = IsPaymentExisted();
             homePageSection.IsVisible = true;
