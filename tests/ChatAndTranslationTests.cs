@@ -108,6 +108,11 @@ namespace Tests
 
                 Service._client = client;
                 Assert.StartsWith("Cause: Invalid request body format.", (await Service.GetDeepSeekResponse(string.Empty)).ResponseErrorMessage);
+
+                // Quotes and line breaks in a question reach the API as they are.
+                const string question = "say \"ሰላም\" twice\nplease";
+                Assert.Equal("You asked: " + question, (await Service.GetDeepSeekResponse(question)).ResponseMessage);
+                Assert.Equal("You asked: " + question, (await Service.Create(question)).ResponseMessage);
             }
             finally
             {

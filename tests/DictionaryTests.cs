@@ -172,6 +172,8 @@ namespace Tests
             var dictionary = await OpenDictionary();
             await dictionary.GetSearchWordResults("water", true);
             await dictionary.GetSearchWordResults("house", true);
+            // A word looked up again is not recorded twice.
+            await dictionary.GetSearchWordResults("water", true);
 
             var page = await TestApp.Appear(new RecentPage());
             var list = TestApp.Field<ListView>(page, "RecentSearchedList");
@@ -204,10 +206,16 @@ namespace Tests
             await TestApp.Until(() => TestApp.Field<Label>(page, "NoResultsLabel").Text.StartsWith("You entered no word."));
             Assert.Equal(2, list.ItemsSource.Cast<object>().Count());
 
-            list.SelectedItem = list.ItemsSource.Cast<object>().First();
+            var removed = list.ItemsSource.Cast<object>().First();
+            list.SelectedItem = removed;
             await TestApp.Until(() => list.ItemsSource.Cast<object>().Count() == 1);
+            // What was removed is no longer suggested, nor after Clear All the rest.
+            searchBar.Text = ((dynamic)removed).Word;
+            Assert.StartsWith("The the word you entered is not currently existed", TestApp.Field<Label>(page, "NoResultsLabel").Text);
             await TestApp.Raise(page, clearAll);
             Assert.Empty(list.ItemsSource.Cast<object>());
+            searchBar.Text = "wa";
+            Assert.StartsWith("The the word you entered is not currently existed", TestApp.Field<Label>(page, "NoResultsLabel").Text);
         }
 
         [Fact]
@@ -220,7 +228,8 @@ namespace Tests
                 await recents.InsertRecentSearchWordAsync(new Recent { WordId = i, Word = "word" + i, SourceLanguage = "English" });
             }
             Assert.Equal(51, (await recents.DeleteIfRecentSearchWordsAreMore()).Count);
-            Assert.Equal(50, (await recents.GetRecentSearchListAsync()).Count);
+            var kept = await recents.GetRecentSearchListAsync();
+            Assert.Equal((50, "word51", "word2"), (kept.Count, kept.First().Word, kept.Last().Word));
             await recents.DeleteAllRecentSearchAsync();
         }
     }

@@ -10,6 +10,8 @@ using TigrinyaDictionary.Droid.Generic;
 using TigrinyaDictionary.Droid.Renderers;
 using TigrinyaDictionary.Models;
 using TigrinyaDictionary.Services;
+using TigrinyaDictionary.Services.WordOfTheDayServices;
+using TigrinyaDictionary.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xunit;
@@ -38,6 +40,23 @@ namespace Tests
         }
 
         [Fact]
+        public async Task OnceEveryWordHasBeenWordOfTheDayTheLastOneStays()
+        {
+            var service = DependencyService.Get<IWordOfTheDayService>();
+            var stored = await App.Database.GetWordOfTheDayListAsync();
+            foreach (var word in (await App.Database.GetEnglishWordsListAsync()).Where(w => !stored.Any(day => day.WordId == w.Id)))
+            {
+                Assert.True(await service.InsertWordOfTheDayDetailAsync(new WordOfTheDay { WordId = word.Id, EnglishWordId = word.Id }));
+            }
+            var last = (await App.Database.GetWordOfTheDayListAsync()).Last();
+            Assert.False(await service.InsertWordOfTheDayDetailAsync(last));
+
+            var home = await TestApp.Appear(new ItemsPage());
+            var seeded = await App.Database.GetEnglishWordsListAsync();
+            Assert.Equal(seeded.Single(w => w.Id == last.WordId).Word, TestApp.Field<Label>(home, "WordOfTheDay").Text);
+        }
+
+        [Fact]
         public void CopiesTheDatabaseOnlyWhereThereIsNone()
         {
             var path = Path.Combine(TestApp.DataFolder, "DictionaryG.db");
@@ -52,6 +71,10 @@ namespace Tests
             {
                 var copied = new FileAccessHelper().GetLocalFilePath("DictionaryG.db");
                 Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "Assets", "DictionaryG.db")), File.ReadAllBytes(copied));
+
+                // An asset that can't be copied is reported, and leaves no file behind.
+                Assert.Throws<Exception>(() => new FileAccessHelper().GetLocalFilePath("Missing.db"));
+                Assert.Equal(new[] { copied }, Directory.GetFiles(fresh));
             }
             finally
             {

@@ -4,6 +4,8 @@ using System.Linq;
 using Dictinary.Service.Services.EnglishWordServices;
 using Dictinary.Service.Services.FrenchWordServices;
 using Dictinary.Service.Services.GenericWordServices;
+using Dictinary.Service.Services.LatinWordServices;
+using Dictinary.Service.Services.SwedishWordServices;
 using Dictinary.Service.Services.TigrinyaWordServices;
 using Dictionary.Core.Models;
 using TigrinyaDictionary.Services.EnglishWordServices;
@@ -45,6 +47,15 @@ namespace Tests
             Assert.Equal(0, english.GetEnglishWordId("tree", englishWords).engId);
             Assert.Empty(tigrinya.GetTigrinyaWord(9, tigrinyaWords));
             Assert.Empty(new FrenchWordService().GetFrenchWordsFromSearchBox("x", new List<FrenchWord> { new FrenchWord { Word = "maison" } }));
+
+            // Latin and Swedish words lead to their English entry, and it to every word linked to it.
+            var latin = new List<LatinWord> { new LatinWord { Id = 21, Word = "domus", EnglishWordId = 1 }, new LatinWord { Id = 1, Word = "liber", EnglishWordId = 3 }, new LatinWord { Id = 22, Word = "aedes", EnglishWordId = 1 } };
+            Assert.Equal(1, new LatinWordService().GetEnglishWordIdFromLatin("Domus", latin).engId);
+            Assert.Equal(new[] { "domus", "aedes" }, new LatinWordService().GetLatinWord(1, latin).Select(w => w.Word));
+            var swedish = new List<SwedishWord> { new SwedishWord { Id = 31, Word = "hus", EnglishWordId = 1 }, new SwedishWord { Id = 1, Word = "bok", EnglishWordId = 3 }, new SwedishWord { Id = 32, Word = "bostad", EnglishWordId = 1 } };
+            var swedishWord = new SwedishWordService().GetEnglishWordIdFromSwedish("Hus", swedish);
+            Assert.Equal((1, 31), (swedishWord.engId, swedishWord.wordId));
+            Assert.Equal(new[] { "hus", "bostad" }, new SwedishWordService().GetSwedishWord(1, swedish).Select(w => w.Word));
         }
 
         [Fact]

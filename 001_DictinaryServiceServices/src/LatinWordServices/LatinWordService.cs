@@ -29,7 +29,7 @@ namespace Dictinary.Service.Services.LatinWordServices
                     word = items.Select(c => new Words()
                     {
                         Word = c.Word,
-                        engId = c.Id
+                        engId = c.EnglishWordId
                     }).FirstOrDefault();
                 }
             }
@@ -62,17 +62,16 @@ namespace Dictinary.Service.Services.LatinWordServices
             return latin;
         }
         /// <summary>
-        /// returns the latin word which is specified by the selected word Id.
+        /// returns the latin words equivalent to the english one which is specified by the english word Id.
         /// </summary>
         /// <param name="SelectedItemId"> the selected item Id</param>
         public IEnumerable<Words> GetLatinWord(int SelectedItemId, List<LatinWord> latinWords)
         {
-            // This holds zero or one item, the first entry whose own Id equals SelectedItemId.
+            // This holds every entry linked to the English word SelectedItemId.
             List<Words> words = new List<Words>();
             try
             {
-                var latinWord = latinWords.Where(c => c?.Id == SelectedItemId)?.FirstOrDefault();
-                if (latinWord != null)
+                foreach (var latinWord in latinWords.Where(c => c?.EnglishWordId == SelectedItemId))
                 {
                     // No WordDefinition is set for Latin entries.
                     Words wordobj = new Words()

@@ -33,7 +33,7 @@ namespace Dictinary.Service.Services.SwedishWordServices
                     word = items.Select(c => new Words()
                     {
                         Word = c.Word,
-                        engId = c.Id ,
+                        engId = c.EnglishWordId,
                         WordDefinition = c.SwedishDefinition,
                         wordId = c.Id 
                     }).FirstOrDefault();
@@ -71,19 +71,17 @@ namespace Dictinary.Service.Services.SwedishWordServices
             return swedish;
         }
         /// <summary>
-        /// returns the swedish word which is specified by the selected word Id.
+        /// returns the swedish words equivalent to the english one which is specified by the english word Id.
         /// </summary>
         /// <param name="SelectedItemId"> the selected item Id</param>
         public IEnumerable<Words> GetSwedishWord(int SelectedItemId, List<SwedishWord> swedishWords)
         {
-            // This holds zero or one item, because only the first entry with this Id is taken.
+            // This holds every entry linked to the English word SelectedItemId.
             List<Words> words = new List<Words>();
             try
             {
-                // This matches the entry's own Id, not EnglishWordId. c?. lets null entries pass
-                // here.
-                var swedishWord = swedishWords.Where(c => c?.Id == SelectedItemId)?.FirstOrDefault();
-                if (swedishWord != null)
+                // c?. lets null entries pass here.
+                foreach (var swedishWord in swedishWords.Where(c => c?.EnglishWordId == SelectedItemId))
                 {
                     Words wordobj = new Words()
                     {

@@ -733,9 +733,9 @@ namespace TigrinyaDictionary.Views
         }
 
         /// <summary>
-        /// The service call also returns the current recent list. The result is true when that list
-        /// is empty, or when any stored entry has a WordId different from the current word. It is
-        /// false only when every entry has the same WordId as the current word.
+        /// The service call also returns the current recent list. The result is true when no
+        /// stored entry has the WordId of the current word, so the caller may insert it; it is
+        /// false when the word is already among the recent searches.
         /// </summary>
         private async Task<bool> CheckIfecentlySearchedWordAlreadyExisted()
         {
@@ -747,7 +747,7 @@ namespace TigrinyaDictionary.Views
             {
                 if (recentSearchWordList.Count > 0)
                 {
-                    doesWordAlreadyExist = recentSearchWordList.Any(recentWord => recentWord.WordId != recentlySearchedWordId);
+                    doesWordAlreadyExist = recentSearchWordList.All(recentWord => recentWord.WordId != recentlySearchedWordId);
                 }
                 else
                 {

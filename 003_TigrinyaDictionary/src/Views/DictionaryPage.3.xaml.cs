@@ -163,7 +163,8 @@ namespace TigrinyaDictionary.Views
 
             catch (Exception ex)
             {
-                throw new Exception(ex.Message + " an error while playing the pronouncation of the word.");
+                // Shown rather than rethrown, as the click handlers that call this are async void.
+                await DisplayAlert("Alert", ex.Message + " an error while playing the pronouncation of the word.", "OK");
             }
 
         }

@@ -24,8 +24,8 @@ namespace TigrinyaDictionary.Views
         #region Variables
 
         /// <summary>
-        /// Cache loaded in OnAppearing; search, suggestions and tap-to-show all filter this list
-        /// rather than querying the service again.
+        /// Cache loaded in OnAppearing and after a delete; search, suggestions and tap-to-show all
+        /// filter this list rather than querying the service again.
         /// </summary>
         private List<Favourite> favorites = new List<Favourite>();
         /// <summary>
@@ -123,8 +123,8 @@ namespace TigrinyaDictionary.Views
             // confirmation.
             await _iFavoriteWordService.DeleteSingleFavoriteWordAsync(item.WordId);
             // Rebinds to the list fetched from the service, in the service's order rather than
-            // sorted by Id.
-            FavoritesList.ItemsSource = await GetFavoritesList();
+            // sorted by Id, and refreshes the cache that search and suggestions read.
+            FavoritesList.ItemsSource = favorites = await GetFavoritesList();
         }
 
         private async void ClearAllFavorites_Clicked(object sender, EventArgs args)
@@ -133,7 +133,7 @@ namespace TigrinyaDictionary.Views
             // The list is refreshed only when the service reports that the delete succeeded.
             if (result)
             {
-                FavoritesList.ItemsSource = await GetFavoritesList();
+                FavoritesList.ItemsSource = favorites = await GetFavoritesList();
             }
         }
         #endregion
@@ -181,7 +181,7 @@ namespace TigrinyaDictionary.Views
         {
             SearchPanel.IsVisible = true;
             // Entries with a null Word never match.
-            results = favorites.Where(c => c.Word?.StartsWith(searchedWord) ?? false).ToList();
+            results = favorites.Where(c => c.Word?.StartsWith(searchedWord, StringComparison.OrdinalIgnoreCase) ?? false).ToList();
             SearchedFavorites.ItemsSource = results;
 
             return results;

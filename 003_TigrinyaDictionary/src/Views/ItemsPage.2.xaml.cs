@@ -63,7 +63,8 @@ namespace TigrinyaDictionary.Views
 			}
 			catch (Exception ex)
 			{
-				throw new Exception($"{ex.Message} an error while displaying notification");
+				// Shown rather than rethrown, as this method is async void.
+				await DisplayAlert("Alert", $"{ex.Message} an error while displaying notification", "OK");
 			}
 		}
 	}

@@ -133,18 +133,19 @@ namespace TigrinyaDictionary.Views
                 if (englishWords.Count > 0)
                 {
                     // Shuffles with a fresh Guid per word, then keeps only words never used as a
-                    // word of the day. When every word has been used, FirstOrDefault gives null
-                    // and the next statement throws.
-                    englishWord = englishWords.OrderBy(c => Guid.NewGuid()).Where(c => !wordOfTheDayWords.Any(w => w.WordId == c.Id)).FirstOrDefault();
+                    // word of the day. When every word has been used, the last stored word stays
+                    // the word of the day.
+                    englishWord = englishWords.OrderBy(c => Guid.NewGuid()).Where(c => !wordOfTheDayWords.Any(w => w.WordId == c.Id)).FirstOrDefault()
+                        ?? englishWords.Find(c => c.Id == wordOfTheDayWords.Last().WordId);
                     WordOfTheDay wordOfTheDay = new WordOfTheDay
                     {
                         WordId = englishWord.Id,
                         EnglishWordId = englishWord.Id,
                         Date = DateTime.UtcNow,
                     };
-                    // The insert is not awaited, so the row may not be stored yet when OnAppearing
-                    // reloads the word-of-the-day list.
-                    _iWordOfTheDayService.InsertWordOfTheDayDetailAsync(wordOfTheDay);
+                    // Waits for the insert, so the row is stored when OnAppearing reloads the
+                    // word-of-the-day list.
+                    Task.Run(async () => { await _iWordOfTheDayService.InsertWordOfTheDayDetailAsync(wordOfTheDay); }).Wait();
                     result = englishWord.Word;
                 }
             }
@@ -166,9 +167,8 @@ namespace TigrinyaDictionary.Views
         private void SetWordOfTheDayDetails()
         {
             WordOfTheDaySection.IsVisible = true;
-            // Shows the UTC date, so near midnight it can differ by a day from the local date used
-            // for the notification.
-            WordOfTheDayDateTimeLabel.Text = DateTime.UtcNow.ToString("dd-MM-yyyy");
+            // Shows the local date, the one used for the notification.
+            WordOfTheDayDateTimeLabel.Text = DateTime.Now.ToString("dd-MM-yyyy");
             WordOfTheDay.Text = englishWord.Word;
         }
         /// <summary>
@@ -354,8 +354,8 @@ namespace TigrinyaDictionary.Views
             }
             catch (Exception e)
             {
-
-                throw new Exception(e.Message + " an error while playing the pronouncation of the word.");
+                // Shown rather than rethrown, as the click handler that calls this is async void.
+                await DisplayAlert("Alert", e.Message + " an error while playing the pronouncation of the word.", "OK");
             }
 
 

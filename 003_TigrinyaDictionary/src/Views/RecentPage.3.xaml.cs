@@ -36,9 +36,9 @@ namespace TigrinyaDictionary.Views
             var sourceLanguage = Shared.SettingsHelper.GetSavedLanguage(SettingsValue.SourceLanguage);
             SetFont(sourceLanguage);
             
-            // Subscribed with a null source, so a message from any sender with this key triggers a
+            // Subscribed with no source, so a message from any sender with this key triggers a
             // reload.
-            MessagingCenter.Subscribe<object>(null, App.RECENT_DATA_UPDATED_RECENT_PAGE, (sender) =>
+            MessagingCenter.Subscribe<object>(this, App.RECENT_DATA_UPDATED_RECENT_PAGE, (sender) =>
             {
                 FillData();
             });

@@ -53,8 +53,7 @@ namespace TigrinyaDictionary.Views
             // applies.
             InitializeVariables();
 
-            // Lowercased here but compared case-sensitively against stored words, so a stored word
-            // with capitals will not match a typed prefix.
+            // Lowercased here; the prefix match ignores case, so stored words with capitals match.
             var text = RecentSearchBar.Text?.TrimEnd().ToLower() ?? "";
 
             if (!string.IsNullOrEmpty(text))
@@ -108,8 +107,7 @@ namespace TigrinyaDictionary.Views
         }
 
         /// <summary>
-        /// Refreshes only the bound list; the cached recentSearchedWords used for filtering is left
-        /// unchanged.
+        /// Refreshes the bound list and the cached recentSearchedWords used for filtering.
         /// </summary>
         async Task ResetRecentlySearchedList(bool isFvoriteDeleted)
         {
@@ -117,7 +115,7 @@ namespace TigrinyaDictionary.Views
             // items stay as they were.
             if (isFvoriteDeleted)
             {
-                RecentSearchedList.ItemsSource = await GetRecentSearchWords();
+                RecentSearchedList.ItemsSource = recentSearchedWords = await GetRecentSearchWords();
             }
         }
 
@@ -141,7 +139,7 @@ namespace TigrinyaDictionary.Views
         {
             SearchPanel.IsVisible = true;
             // Entries with a null Word never match rather than throwing.
-            results = recentSearchedWords.Where(c => c.Word?.StartsWith(searchedWord) ?? false).ToList();
+            results = recentSearchedWords.Where(c => c.Word?.StartsWith(searchedWord, StringComparison.OrdinalIgnoreCase) ?? false).ToList();
             SearchRecentWordsListView.ItemsSource = results;
         }
 
@@ -210,8 +208,7 @@ namespace TigrinyaDictionary.Views
             {
                 RecentSearchedList.IsVisible = true;
                 ClearAllRecentSearches.IsVisible = true;
-                // Matches against the cached list from the last OnAppearing, so words deleted
-                // since then can still be found until the page reappears.
+                // Matches against the cached list, which a delete refreshes.
                 results = recentSearchedWords.Where(c => c.Word == searchedWord).ToList();
                 RecentSearchedList.ItemsSource = results;
             }

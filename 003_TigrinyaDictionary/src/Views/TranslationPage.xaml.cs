@@ -258,8 +258,7 @@ namespace TigrinyaDictionary.Views
             // the main thread once SpeakAsync completes.
             TextToSpeechButton.Text = "\uF28B";
             await SpeakNowDefaultSetting(SourceText, sourceLanguage);
-            // If speaking throws, the rethrown exception skips this restore, so the icon stays on
-            // its speaking glyph.
+            // A failure to speak is shown in an alert, and the icon is restored all the same.
             Device.BeginInvokeOnMainThread(() =>
             {
                 TextToSpeechButton.Text = "\uF144";
@@ -302,7 +301,8 @@ namespace TigrinyaDictionary.Views
             }
             catch (Exception exception)
             {
-                throw new Exception(exception.Message + " an error while playing the pronouncation of the word.");
+                // Shown rather than rethrown, as the click handlers that call this are async void.
+                await DisplayAlert("Alert", exception.Message + " an error while playing the pronouncation of the word.", "OK");
             }
         }
 

@@ -20,13 +20,15 @@ namespace TigrinyaDictionary.Droid.Generic {
 
         /// <summary>
         /// Copies the bundled asset only when the target file is absent, so an existing local
-        /// database is never replaced by the packaged one.
+        /// database is never replaced by the packaged one. The copy is written beside it and
+        /// takes its name only once complete, so a failed copy leaves no partial database.
         /// </summary>
         static void CopyDatabaseIfNotExist(string dbPath, string databaseName) {
             try {
                 if (!File.Exists(dbPath)) {
+                    string copyPath = dbPath + ".copy";
                     using (BinaryReader reader = new BinaryReader(Application.Context.Assets.Open(databaseName))) {
-                        using (BinaryWriter writer = new BinaryWriter(new FileStream(dbPath, FileMode.Create))) {
+                        using (BinaryWriter writer = new BinaryWriter(new FileStream(copyPath, FileMode.Create))) {
                             // Streams in 2048-byte chunks; Read returning 0 marks the end of the
                             // asset.
                             byte[] buffer = new byte[2048];
@@ -36,8 +38,11 @@ namespace TigrinyaDictionary.Droid.Generic {
                             }
                         }
                     }
+                    File.Move(copyPath, dbPath);
                 }
-            } catch (System.Exception) { }
+            } catch (System.Exception ex) {
+                throw new System.Exception(ex.Message + " an error while copying the database.");
+            }
         }
     }
 }

@@ -43,7 +43,7 @@ namespace TigrinyaDictionary.Services.HttpClientServices
                 request.AddHeader("X-RapidAPI-Host", "openai80.p.rapidapi.com");
                 // max_tokens 50 limits how long the reply can be. CreateChatCompletion sends no
                 // such limit.
-                request.AddParameter("application/json", "{\n    \"model\": \"gpt-3.5-turbo\",\n" + " \"max_tokens\": 50,\n    \"messages\": [{\"role\": \"user\", \"content\": \"" + messageContent + "\"}]\n  }", ParameterType.RequestBody);
+                request.AddParameter("application/json", "{\n    \"model\": \"gpt-3.5-turbo\",\n" + " \"max_tokens\": 50,\n    \"messages\": [{\"role\": \"user\", \"content\": " + JsonConvert.ToString(messageContent) + "}]\n  }", ParameterType.RequestBody);
 
                 RestResponse response = client.Execute(request);
 
@@ -68,7 +68,7 @@ namespace TigrinyaDictionary.Services.HttpClientServices
             // returns an empty string, so ResponseMessage is never null here.
             apiResponse.ResponseMessage = SaveChatCompletion(dataObject);
 
-            return CreateChatCompletion(messageContent);
+            return apiResponse;
         }
 
         public async Task<ApiResponse> Create(string messageContent)
@@ -90,8 +90,8 @@ namespace TigrinyaDictionary.Services.HttpClientServices
                 "YOUR_OPENAI_API_KEY");
 
                 request.Content = new StringContent("{\n    \"model\": \"gpt-3.5-turbo\",\n" +
-                " \"max_tokens\": 50,\n    \"messages\": [{\"role\": \"user\", \"content\": \"" + messageContent +
-                "\"}]\n  }");
+                " \"max_tokens\": 50,\n    \"messages\": [{\"role\": \"user\", \"content\": " + JsonConvert.ToString(messageContent) +
+                "}]\n  }");
 
                 request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse("application/json");
 
@@ -148,7 +148,7 @@ namespace TigrinyaDictionary.Services.HttpClientServices
                 // Temperature 1.3 is above the usual default of 1.0.
                 request.Content = new StringContent("{\n    \"model\": \"deepseek-chat\",\n" +
                                                     "    \"temperature\": 1.3, \n" +
-                                                    "    \"messages\": [{\"role\": \"user\", \"content\": \"" + messageContent + "\"}]\n" +
+                                                    "    \"messages\": [{\"role\": \"user\", \"content\": " + JsonConvert.ToString(messageContent) + "}]\n" +
                                                     "  }");
 
                 request.Content.Headers.ContentType = MediaTypeHeaderValue.Parse("application/json");
@@ -203,7 +203,7 @@ namespace TigrinyaDictionary.Services.HttpClientServices
 
                 request.AddHeader("Authorization", "Bearer YOUR_OPENAI_API_KEY");
 
-                request.AddParameter("application/json", "{\n    \"model\": \"gpt-3.5-turbo\",\n    \"messages\": [{\"role\": \"user\", \"content\": \"" + messageContent + "\"}]\n  }", ParameterType.RequestBody);
+                request.AddParameter("application/json", "{\n    \"model\": \"gpt-3.5-turbo\",\n    \"messages\": [{\"role\": \"user\", \"content\": " + JsonConvert.ToString(messageContent) + "}]\n  }", ParameterType.RequestBody);
 
                 RestResponse response = client.Execute(request);
 
@@ -298,13 +298,13 @@ namespace TigrinyaDictionary.Services.HttpClientServices
                 var request = new HttpRequestMessage
                 {
                     Method = HttpMethod.Post,
-                    RequestUri = new Uri("https://microsoft-translator-text.p.rapidapi.com/translate?to=" + target + "&api-version=3.0&from=" + source + "&profanityAction=NoAction&textType=plain"),
+                    RequestUri = new Uri("https://microsoft-translator-text.p.rapidapi.com/translate?to=" + Uri.EscapeDataString(target) + "&api-version=3.0&from=" + Uri.EscapeDataString(source) + "&profanityAction=NoAction&textType=plain"),
                     Headers =
                 {
                     { "x-rapidapi-key", "YOUR_RAPIDAPI_KEY" },
                     { "x-rapidapi-host", "microsoft-translator-text.p.rapidapi.com" },
                 },
-                    Content = new StringContent("[\r{\r\"Text\": \"" + searchWord + "\"\r}\r]")
+                    Content = new StringContent("[\r{\r\"Text\": " + JsonConvert.ToString(searchWord) + "\r}\r]")
                     {
                         Headers =
                     {
@@ -324,8 +324,7 @@ namespace TigrinyaDictionary.Services.HttpClientServices
                     }
                     if (response.StatusCode == System.Net.HttpStatusCode.Forbidden)
                     {
-                        // Thrown inside the try, so it lands in the catch below. Unless its
-                        // message matches there, the caller just gets an empty string.
+                        // Thrown inside the try, so it lands in the catch below, which passes it on.
                         throw new Exception("An error has occured");
                     }
                 }
@@ -333,12 +332,12 @@ namespace TigrinyaDictionary.Services.HttpClientServices
             catch (Exception ex)
             {
                 // Only an SSL handshake failure gets a message of its own. Every other exception
-                // is swallowed, and the method goes on to return an empty string, because
-                // dataObject is still null.
+                // is passed on, so a failure is not taken for an empty translation.
                 if (ex.Message.Contains("SSL handshake aborted"))
                 {
                     return "No internet Connection";
                 }
+                throw new Exception(ex.Message + " an error while getting the translation from Microsoft.");
             }
 
             return SaveWordTranslation(dataObject, isMicrosoft: true, isGoogle: false, isDeep: false);
@@ -363,7 +362,7 @@ namespace TigrinyaDictionary.Services.HttpClientServices
                     { "x-rapidapi-key", "YOUR_RAPIDAPI_KEY" },
                     { "x-rapidapi-host", "deep-translate1.p.rapidapi.com" }
                 },
-                    Content = new StringContent("{\"q\":\"" + searchWord + "\",\"source\":\"" + source + "\",\"target\":\"" + target + "\"}")
+                    Content = new StringContent("{\"q\":" + JsonConvert.ToString(searchWord) + ",\"source\":" + JsonConvert.ToString(source) + ",\"target\":" + JsonConvert.ToString(target) + "}")
                     {
                         Headers =
                     {

@@ -21,7 +21,8 @@ namespace TigrinyaDictionary.Services.RecentSearchServices
             var recentSearchedWordsList = await GetRecentSearchListAsync();
             if (recentSearchedWordsList.Count() > 50)
             {
-                var recent = recentSearchedWordsList.Select(c => c.WordId).FirstOrDefault();
+                // The list comes newest first, so its last entry is the oldest search.
+                var recent = recentSearchedWordsList.Select(c => c.WordId).LastOrDefault();
                 await DeleteSingleRecentSearchWordAsync(recent);
                 return recentSearchedWordsList;
             }

@@ -20,7 +20,7 @@ namespace TigrinyaDictionary.Services.WordOfTheDayServices
                 await App.Database.InsertWordOfTheDay(insertWordOfTheDay);
             }
 
-            return isWordExisted;
+            return !isWordExisted;
         }
 
         private static string EscapeSql(object value)
