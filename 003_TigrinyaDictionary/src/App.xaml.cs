@@ -131,10 +131,10 @@ namespace TigrinyaDictionary
         private static void InitializeDatabaseForIOSDevices(string databaseName)
         {
             string folderName = "Database";
-            string libaryPath = "Library";
+            string libraryPath = "Library";
 
-            string LibaryFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "..", libaryPath);
-            string FolderPath = Path.Combine(LibaryFolder, folderName);
+            string LibraryFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "..", libraryPath);
+            string FolderPath = Path.Combine(LibraryFolder, folderName);
 
             // The folder is created first so the database file has an existing directory to be
             // opened in.

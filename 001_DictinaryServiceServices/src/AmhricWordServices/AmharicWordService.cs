@@ -22,13 +22,13 @@ namespace Dictinary.Service.Services.AmhricWordServices
             {
                 // The filter is on EnglishWordId, so several Amharic entries may come back for one
                 // English id.
-                var words1 = amharicWords.Where(c => c?.EnglishWordId == SelectedItemId).Distinct().ToList();
+                var matchingWords = amharicWords.Where(c => c?.EnglishWordId == SelectedItemId).Distinct().ToList();
 
-                if (words1.Count > 0)
+                if (matchingWords.Count > 0)
                 {
                     // Deferred mapping means new Words objects on each enumeration, built outside
                     // the try block.
-                    words = words1.Select(c => new Words()
+                    words = matchingWords.Select(c => new Words()
                     {
                         Word = c.Word,
                         engId = c.EnglishWordId,

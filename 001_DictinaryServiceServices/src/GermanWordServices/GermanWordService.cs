@@ -74,7 +74,7 @@ namespace Dictinary.Service.Services.GermanWordServices
         #region Get German word from the search box if the word starts with the displayed item
         public List<string> GetGermanWordsFromSearchBox(string searchWord, List<GermanWord> germanWords)
         {
-            var listOfItaianWords = new List<string>();
+            var listOfGermanWords = new List<string>();
 
             try
             {
@@ -85,7 +85,7 @@ namespace Dictinary.Service.Services.GermanWordServices
                 {
                     // Words are lowercased before Distinct, so differently cased duplicates
                     // collapse. At most five come back.
-                    listOfItaianWords = listOfSearchedGermanWords.Select(c => c.Word?.ToLower()).Distinct().Take(5).ToList();
+                    listOfGermanWords = listOfSearchedGermanWords.Select(c => c.Word?.ToLower()).Distinct().Take(5).ToList();
                 }
             }
             catch (Exception ex)
@@ -94,7 +94,7 @@ namespace Dictinary.Service.Services.GermanWordServices
                 throw new Exception(ex.Message + " an error while getting german  words once user type german word in the search box.");
             }
 
-            return listOfItaianWords;
+            return listOfGermanWords;
         }
         #endregion
     }

@@ -45,7 +45,7 @@ namespace Dictinary.Service.Services.HebrewWordServices
         /// <param name="searchWord"></param>
         public List<string> GetWordsFromSearchBox(string searchWord, List<HebrewWord> words)
         {
-            List<string> words1 = new List<string>();
+            List<string> searchedWords = new List<string>();
             try
             {
                 // The comparison is ordinal and ignores case. An empty searchWord matches every
@@ -55,14 +55,14 @@ namespace Dictinary.Service.Services.HebrewWordServices
                 {
                     // Lowercasing before Distinct merges casings, and Take(5) keeps the first five
                     // unique suggestions in list order.
-                    words1 = listOfwords.Select(c => c.Word?.ToLower()).Distinct().Take(5).ToList();
+                    searchedWords = listOfwords.Select(c => c.Word?.ToLower()).Distinct().Take(5).ToList();
                 }
             }
             catch (Exception ex)
             {
                 throw new Exception(ex.Message + " an error while getting hebrew words once user type tigrinya word in the search box.");
             }
-            return words1;
+            return searchedWords;
         }
         /// <summary>
         /// returns Hebrew words equivalent to the english one which is specified by the english word Id.
@@ -71,18 +71,18 @@ namespace Dictinary.Service.Services.HebrewWordServices
         public IEnumerable<Words> GetWordsFromSelectedId(int SelectedItemId, List<HebrewWord> words)
         {
             // If no entry links to the id, an empty list is returned, not null.
-            IEnumerable<Words> words1 = new List<Words>();
+            IEnumerable<Words> filteredWords = new List<Words>();
             try
             {
                 // Distinct uses the entity type's default equality, and ToList takes a snapshot of
                 // the matches.
-                var words2 = words.Where(c => c?.EnglishWordId == SelectedItemId).Distinct().ToList();
+                var matchingWords = words.Where(c => c?.EnglishWordId == SelectedItemId).Distinct().ToList();
 
-                if (words2.Count > 0)
+                if (matchingWords.Count > 0)
                 {
                     // The mapping is deferred and runs at enumeration, outside the try block,
                     // building new objects each time.
-                    words1 = words2.Select(c => new Words()
+                    filteredWords = matchingWords.Select(c => new Words()
                     {
                         Word = c.Word,
                         engId = c.EnglishWordId,
@@ -95,7 +95,7 @@ namespace Dictinary.Service.Services.HebrewWordServices
             {
                 throw new Exception(ex.Message + " an error while getting hebrew word.");
             }
-            return words1;
+            return filteredWords;
         }
     }
 }

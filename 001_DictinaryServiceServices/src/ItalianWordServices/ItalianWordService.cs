@@ -20,14 +20,14 @@ namespace Dictinary.Service.Services.ItalianWordServices
                 // The match ignores case through ToLower on both sides, and rows with a null Word
                 // never match. A null SelectedItem throws here and comes back out wrapped by the
                 // catch.
-                var espressoWords = italianWords.Where(c => c.Word?.ToLower() == SelectedItem.ToLower());
+                var italianWordFilter = italianWords.Where(c => c.Word?.ToLower() == SelectedItem.ToLower());
                 // With no match, the method returns the empty Words made above rather than null,
                 // so callers get default ids.
-                if (espressoWords != null && espressoWords.Count() > 0)
+                if (italianWordFilter != null && italianWordFilter.Count() > 0)
                 {
                     // When several rows share the same spelling, only the first in list order is
                     // used.
-                    words = espressoWords.Select(c => new Words
+                    words = italianWordFilter.Select(c => new Words
                     {
                         Word = c.Word,
                         wordId = c.Id,
@@ -51,7 +51,7 @@ namespace Dictinary.Service.Services.ItalianWordServices
         #region Get Italian word from the search box if the word starts with the displayed item
         public List<string> GetItalianWordsFromSearchBox(string searchWord, List<ItalianWord> italianWords)
         {
-            var listOfItaianWords = new List<string>();
+            var listOfItalianWords = new List<string>();
 
             try
             {
@@ -62,7 +62,7 @@ namespace Dictinary.Service.Services.ItalianWordServices
                 {
                     // Lowercasing comes before Distinct, so "Casa" and "casa" count as one
                     // suggestion. At most five come back, in first-seen list order.
-                    listOfItaianWords = listOfSearchedItalianWords.Select(c => c.Word?.ToLower()).Distinct().Take(5).ToList();
+                    listOfItalianWords = listOfSearchedItalianWords.Select(c => c.Word?.ToLower()).Distinct().Take(5).ToList();
                 }
             }
             catch (Exception ex)
@@ -71,7 +71,7 @@ namespace Dictinary.Service.Services.ItalianWordServices
                 throw new Exception(ex.Message + " an error while getting italian words once user type italian word in the search box.");
             }
 
-            return listOfItaianWords;
+            return listOfItalianWords;
         }
         #endregion
 

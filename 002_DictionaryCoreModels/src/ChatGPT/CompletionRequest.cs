@@ -12,13 +12,13 @@ namespace Dictionary.Core.Models.ChatGPT
         [JsonPropertyName("model")]
         public string Model { get; set; }
         [JsonPropertyName("messages")]
-        public List<Qy> Messages { get; set; }
+        public List<ChatMessage> Messages { get; set; }
     }
 
     /// <summary>
     /// One chat message with a role and its text content.
     /// </summary>
-    public class Qy
+    public class ChatMessage
     {
         [JsonPropertyName("role")]
         public string Role { get; set; }

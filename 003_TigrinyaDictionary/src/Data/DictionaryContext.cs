@@ -321,10 +321,10 @@ namespace TigrinyaDictionary.Data
         public async Task<List<Recent>> GetRecentSearchWordsListAsync()
         {
             // Returns every stored recent search with no limit, so the list grows with the table.
-            List<Recent> recentSearchlIst = new List<Recent>();
+            List<Recent> recentSearchList = new List<Recent>();
             try
             {
-                recentSearchlIst = await database.QueryAsync<Recent>("SELECT * FROM Recents");
+                recentSearchList = await database.QueryAsync<Recent>("SELECT * FROM Recents");
             }
             catch (SQLiteException sqlException)
             {
@@ -335,7 +335,7 @@ namespace TigrinyaDictionary.Data
                 throw new Exception(ex.Message + " an issue with getting the recently searched words from the database");
             }
 
-            return recentSearchlIst;
+            return recentSearchList;
         }
 
         // 6. Getting the favourites from the database.
@@ -685,10 +685,10 @@ namespace TigrinyaDictionary.Data
         {
             // Text comes back as .NET strings exactly as stored. No transliteration or
             // normalisation is done here.
-            List<AmharicWord> amahricWords = new List<AmharicWord>();
+            List<AmharicWord> amharicWords = new List<AmharicWord>();
             try
             {
-                amahricWords = await database.QueryAsync<AmharicWord>("SELECT * FROM AmharicWords");
+                amharicWords = await database.QueryAsync<AmharicWord>("SELECT * FROM AmharicWords");
             }
             catch (SQLiteException sqlException)
             {
@@ -699,7 +699,7 @@ namespace TigrinyaDictionary.Data
                 throw new Exception(ex.Message + " an issue with getting amharic words from the database");
             }
 
-            return amahricWords;
+            return amharicWords;
         }
         // 24. Getting the swahili words from the database.
         public async Task<List<SwahiliWord>> GetSwahiliWordsListAsync()
@@ -763,10 +763,10 @@ namespace TigrinyaDictionary.Data
         /// </summary>
         public async Task<List<Noun>> GetNounsAsync()
         {
-            List<Noun> nombres = new List<Noun>();
+            List<Noun> nouns = new List<Noun>();
             try
             {
-                nombres = await database.QueryAsync<Noun>("SELECT * FROM Nouns");
+                nouns = await database.QueryAsync<Noun>("SELECT * FROM Nouns");
             }
             catch (SQLiteException sqlException)
             {
@@ -777,7 +777,7 @@ namespace TigrinyaDictionary.Data
                 throw new Exception(ex.Message + " an issue with getting nouns from the database");
             }
 
-            return nombres;
+            return nouns;
         }
         /// <summary>
         /// No language filter is applied, so every row of Adjectives is returned.

@@ -5,7 +5,7 @@ namespace TigrinyaDictionary.Views
 {
     public partial class DictionaryPage : ContentPage
     {
-        private sealed partial class az
+        private sealed partial class FavoriteWordTemplate
         {
             internal object[] parentValues;
 

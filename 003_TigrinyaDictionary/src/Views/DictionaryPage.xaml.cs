@@ -203,7 +203,7 @@ namespace TigrinyaDictionary.Views
             AssignVariables();
             InitializeComponent();
             RecentlySearchedWordsList.ItemTemplate = new DataTemplate(LoadDataTemplate);
-            FavoriteWordsList.ItemTemplate = new DataTemplate(() => new az { parentValues = new object[] { this } }.LoadDataTemplate());
+            FavoriteWordsList.ItemTemplate = new DataTemplate(() => new FavoriteWordTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
 
             SourceLanguage.SelectedIndex = 2;
             DestinationLanguage.SelectedIndex = 7;

@@ -4,7 +4,7 @@ namespace TigrinyaDictionary.Views
 {
 	public partial class Favorites : ContentPage
 	{
-		internal sealed partial class br
+		internal sealed partial class FavoriteWordTemplate
 		{
 			internal object[] parentValues;
 
@@ -21,15 +21,15 @@ namespace TigrinyaDictionary.Views
 				};
 				frame.SetAppThemeColor(VisualElement.BackgroundColorProperty, (Color)FindResource("MainLightColor"), (Color)FindResource("SearchColor"));
 
-				var stackLayout = new StackLayout{
+				var content = new StackLayout{
 					Orientation = StackOrientation.Horizontal,
 					Margin = new Thickness(10, 0, 10, 0),
 				};
-				var label = new Label{
+				var languagesLabel = new Label{
 					FontSize = 18,
 					Padding = new Thickness(10, 0, 0, 0),
 				};
-				label.SetAppThemeColor(Label.TextColorProperty, Color.Black, Color.White);
+				languagesLabel.SetAppThemeColor(Label.TextColorProperty, Color.Black, Color.White);
 				var multiBinding = new MultiBinding{
 					StringFormat = "{0} - {1}",
 					Bindings = {
@@ -37,58 +37,58 @@ namespace TigrinyaDictionary.Views
 						new Binding("TargetLanguage"),
 					},
 				};
-				label.SetBinding(Label.TextProperty, multiBinding);
-				stackLayout.Children.Add(label);
+				languagesLabel.SetBinding(Label.TextProperty, multiBinding);
+				content.Children.Add(languagesLabel);
 
-				var stackLayout2 = new StackLayout{
+				var body = new StackLayout{
 					Margin = new Thickness(10, 5, 10, 0),
 					Padding = new Thickness(10, 5, 10, 0),
 				};
-				var label2 = new Label();
-				label2.SetBinding(Label.TextProperty, new Binding("SourceLanguage"));
-				label2.TextColor = (Color)FindResource("LinkButton");
-				label2.FontSize = 13;
-				stackLayout2.Children.Add(label2);
+				var sourceLanguageLabel = new Label();
+				sourceLanguageLabel.SetBinding(Label.TextProperty, new Binding("SourceLanguage"));
+				sourceLanguageLabel.TextColor = (Color)FindResource("LinkButton");
+				sourceLanguageLabel.FontSize = 13;
+				body.Children.Add(sourceLanguageLabel);
 
-				var stackLayout3 = new StackLayout{
+				var wordSection = new StackLayout{
 					Orientation = StackOrientation.Vertical,
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 				};
-				var stackLayout4 = new StackLayout{
+				var wordStack = new StackLayout{
 					Orientation = StackOrientation.Vertical,
 				};
-				var label3 = new Label{
+				var wordLabel = new Label{
 					HorizontalTextAlignment = TextAlignment.Start,
 				};
-				label3.SetBinding(Label.TextProperty, new Binding("Word"));
-				label3.TextColor = (Color)FindResource("LinkButton");
-				label3.FontSize = 18;
-				stackLayout4.Children.Add(label3);
-				var label4 = new Label{
+				wordLabel.SetBinding(Label.TextProperty, new Binding("Word"));
+				wordLabel.TextColor = (Color)FindResource("LinkButton");
+				wordLabel.FontSize = 18;
+				wordStack.Children.Add(wordLabel);
+				var favoriteLabel = new Label{
 					HorizontalTextAlignment = TextAlignment.End,
 				};
-				label4.SetBinding(Label.TextProperty, new Binding("FavoriteButtonColor"));
-				label4.TextColor = (Color)FindResource("LinkButton");
-				label4.FontSize = 20;
-				stackLayout4.Children.Add(label4);
-				stackLayout3.Children.Add(stackLayout4);
-				stackLayout2.Children.Add(stackLayout3);
+				favoriteLabel.SetBinding(Label.TextProperty, new Binding("FavoriteButtonColor"));
+				favoriteLabel.TextColor = (Color)FindResource("LinkButton");
+				favoriteLabel.FontSize = 20;
+				wordStack.Children.Add(favoriteLabel);
+				wordSection.Children.Add(wordStack);
+				body.Children.Add(wordSection);
 
-				var label5 = new Label();
-				label5.SetBinding(Label.TextProperty, new Binding("TargetLanguage"));
-				label5.SetAppThemeColor(Label.TextColorProperty, Color.Black, Color.White);
-				label5.Padding = new Thickness(0, 5, 0, 0);
-				label5.FontSize = 13;
-				stackLayout2.Children.Add(label5);
+				var targetLanguageLabel = new Label();
+				targetLanguageLabel.SetBinding(Label.TextProperty, new Binding("TargetLanguage"));
+				targetLanguageLabel.SetAppThemeColor(Label.TextColorProperty, Color.Black, Color.White);
+				targetLanguageLabel.Padding = new Thickness(0, 5, 0, 0);
+				targetLanguageLabel.FontSize = 13;
+				body.Children.Add(targetLanguageLabel);
 
-				var label6 = new Label();
-				label6.SetBinding(Label.TextProperty, new Binding("TargetLanguageWord"));
-				label6.SetAppThemeColor(Label.TextColorProperty, Color.Black, Color.White);
-				label6.FontSize = 15;
-				stackLayout2.Children.Add(label6);
+				var targetWordLabel = new Label();
+				targetWordLabel.SetBinding(Label.TextProperty, new Binding("TargetLanguageWord"));
+				targetWordLabel.SetAppThemeColor(Label.TextColorProperty, Color.Black, Color.White);
+				targetWordLabel.FontSize = 15;
+				body.Children.Add(targetWordLabel);
 
-				stackLayout.Children.Add(stackLayout2);
-				frame.Content = stackLayout;
+				content.Children.Add(body);
+				frame.Content = content;
 				layout.Children.Add(frame);
 				viewCell.View = layout;
 				return viewCell;

@@ -41,8 +41,8 @@ namespace TigrinyaDictionary.Views
             _iFavoriteWordService = DependencyService.Get<IFavoriteWordService>();
             _iPaymentService = DependencyService.Get<IPaymentService>();
             InitializeComponent();
-            FavoritesList.ItemTemplate = new DataTemplate(() => new br { parentValues = new object[] { this } }.LoadDataTemplate());
-            SearchedFavorites.ItemTemplate = new DataTemplate(() => new br { parentValues = new object[] { this } }.LoadDataTemplate());
+            FavoritesList.ItemTemplate = new DataTemplate(() => new FavoriteWordTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
+            SearchedFavorites.ItemTemplate = new DataTemplate(() => new FavoriteWordTemplate { parentValues = new object[] { this } }.LoadDataTemplate());
 
             // Only unpaid users get the AdMob binding context; paid users keep the default
             // context, so ad bindings have nothing to bind to.

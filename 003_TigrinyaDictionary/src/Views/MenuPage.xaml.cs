@@ -33,7 +33,7 @@ namespace TigrinyaDictionary.Views
         private string chatPageTitle;
         private string dictionaryPageTitle;
 
-        ViewCell lasCell;
+        ViewCell lastCell;
 
         private MainPage RootPage
         {
@@ -129,13 +129,13 @@ namespace TigrinyaDictionary.Views
         /// </summary>
         private void ViewCell_Tapped(object sender, EventArgs e)
         {
-            if (lasCell != null)
-                lasCell.View.BackgroundColor = Color.Transparent;
+            if (lastCell != null)
+                lastCell.View.BackgroundColor = Color.Transparent;
             var viewCell = (ViewCell)sender;
             if (viewCell.View != null)
             {
                 viewCell.View.BackgroundColor = Color.Gainsboro;
-                lasCell = viewCell;
+                lastCell = viewCell;
             }
         }
 

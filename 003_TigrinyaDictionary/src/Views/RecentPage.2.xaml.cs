@@ -29,7 +29,7 @@ namespace TigrinyaDictionary.Views {
             internal RecentPage root;
 
             internal object LoadDataTemplate() {
-                return new Favorites.br { parentValues = parentValues }.LoadDataTemplate();
+                return new Favorites.FavoriteWordTemplate { parentValues = parentValues }.LoadDataTemplate();
             }
         }
 

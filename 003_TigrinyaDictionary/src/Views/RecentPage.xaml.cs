@@ -80,12 +80,12 @@ namespace TigrinyaDictionary.Views
                 return;
 
             var view = (sender as ListView);
-            Recent myClass = args.SelectedItem as Recent;
+            Recent recentWord = args.SelectedItem as Recent;
             SearchPanel.IsVisible = false;
             RecentSearchedList.IsVisible = false;
-            if (!string.IsNullOrEmpty(myClass?.Word))
+            if (!string.IsNullOrEmpty(recentWord?.Word))
             {
-                DisplaySearchedWord(myClass?.Word);
+                DisplaySearchedWord(recentWord?.Word);
                 // Clearing the selection lets the same entry be tapped again; this raises
                 // ItemSelected with null, which the guard above ignores.
                 view.SelectedItem = null;
@@ -98,22 +98,22 @@ namespace TigrinyaDictionary.Views
 
         private async void RecentSearchedList_ItemSelected(object sender, SelectedItemChangedEventArgs args)
         {
-            Recent myClass = args.SelectedItem as Recent;
-            if (myClass == null)
+            Recent recentWord = args.SelectedItem as Recent;
+            if (recentWord == null)
                 return;
             // Tapping an entry in the main list deletes it from the history.
-            bool isFvoriteDeleted = await DeleteRecentSearchWords(myClass.WordId);
-            await ResetRecentlySearchedList(isFvoriteDeleted);
+            bool isRecentWordDeleted = await DeleteRecentSearchWords(recentWord.WordId);
+            await ResetRecentlySearchedList(isRecentWordDeleted);
         }
 
         /// <summary>
         /// Refreshes the bound list and the cached recentSearchedWords used for filtering.
         /// </summary>
-        async Task ResetRecentlySearchedList(bool isFvoriteDeleted)
+        async Task ResetRecentlySearchedList(bool isRecentWordDeleted)
         {
             // The list is reloaded only when the service reports success; on failure the shown
             // items stay as they were.
-            if (isFvoriteDeleted)
+            if (isRecentWordDeleted)
             {
                 RecentSearchedList.ItemsSource = recentSearchedWords = await GetRecentSearchWords();
             }
