@@ -37,7 +37,7 @@ namespace TigrinyaDictionary.Views
                 await SetNavigationPage(id);
             }
 
-            if (id != 9)
+            if (id != (int)MenuItemType.Premium)
             {
                 // An id still without an entry throws KeyNotFoundException here.
                 var newPage = MenuPages[id];

@@ -195,10 +195,9 @@ namespace TigrinyaDictionary.Views
             var id = (int)((HomeMenuItem)e.SelectedItem).Id;
             switch (id)
             {
-                // 7 is compared with the integer value of MenuItemType, so this branch follows
-                // whichever member has that value. It shares the download link in place of
-                // navigating, and the selection stays unchanged.
-                case 7:
+                // Invite Friends shares the download link in place of navigating, and the
+                // selection stays unchanged.
+                case (int)MenuItemType.InviteFriends:
                     await _iGeneralService.ShareDownlodLink();
                     break;
                 default:
