@@ -101,7 +101,7 @@ namespace TigrinyaDictionary
                         {
                             // On Android the file sits in PCLStorage's app-local storage folder.
                             IFolder folder = FileSystem.Current.LocalStorage;
-                            string databasePath = PortablePath.Combine(folder.Path.ToString(), databaseName);
+                            string databasePath = PortablePath.Combine(folder.Path, databaseName);
 
                             database = new DictionaryContext(databasePath); 
                             

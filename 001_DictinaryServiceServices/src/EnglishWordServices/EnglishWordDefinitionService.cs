@@ -12,17 +12,15 @@ public class EnglishWordDefinitionService : IEnglishWordDefinitionService
     
     public List<WordDefinition> GetEnglishWordAdjectiveDefinition(List<Adjective> adjectives, int wordId)
     {
-        var filteredEnglishAdjectives = new List<Adjective>();
         // Null list items are tolerated by the null-conditional check; a null adjectives list
         // throws. No match yields an empty list.
-        filteredEnglishAdjectives = adjectives.Where(c => c?.EnglishWordId == wordId).ToList();
+        var filteredEnglishAdjectives = adjectives.Where(c => c?.EnglishWordId == wordId).ToList();
         return MapEnglishAdjectivesToWordDefinition(filteredEnglishAdjectives);
     }
 
     public List<WordDefinition> GetEnglishWordNounDefinition(List<Noun> nouns, int wordId)
     {
-        var filteredEnglishNouns = new List<Noun>();
-        filteredEnglishNouns = nouns.Where(c => c?.EnglishWordId == wordId).ToList();
+        var filteredEnglishNouns = nouns.Where(c => c?.EnglishWordId == wordId).ToList();
         return MapEnglishNounsToWordDefinition(filteredEnglishNouns);
     }
 
@@ -32,16 +30,15 @@ public class EnglishWordDefinitionService : IEnglishWordDefinitionService
     /// </summary>
     private List<WordDefinition> MapEnglishNounsToWordDefinition(List<Noun> listOfEnglishNouns)
     {
-        var returnValue = listOfEnglishNouns.Select(c => new WordDefinition{ 
+        return listOfEnglishNouns.Select(c => new WordDefinition{ 
             Example = c.Example, Definition = c.Definition, Synonymous = c.Synonymous,
             Word = c.EnglishWord, WordId = c.EnglishWordId, Phonetic = c.Phonetic
         }).ToList();
-        return returnValue;
     }
 
     private List<WordDefinition> MapEnglishAdjectivesToWordDefinition(List<Adjective> listOfEnglishAdjectives)
     {
-        var returnValue = listOfEnglishAdjectives.Select(c => new WordDefinition
+        return listOfEnglishAdjectives.Select(c => new WordDefinition
         {
             Example = c.Example,
             Definition = c.Definition,
@@ -50,6 +47,5 @@ public class EnglishWordDefinitionService : IEnglishWordDefinitionService
             WordId = c.EnglishWordId,
             Phonetic = c.Phonetic
         }).ToList();
-        return returnValue;
     }
 }

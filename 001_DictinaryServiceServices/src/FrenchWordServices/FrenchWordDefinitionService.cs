@@ -13,10 +13,9 @@ namespace Dictinary.Service.Services.FrenchWordServices
         #region Get French word Adjective Definition 
         public List<WordDefinition> GetFrenchWordAdjectiveDefinition(List<FrenchAdjective> adjectives, int wordId)
         {
-            var listOfFrenchAdjectives = new List<FrenchAdjective>();
             // Null rows are dropped because their null id never equals wordId. A null list throws,
             // and no match gives an empty list.
-            listOfFrenchAdjectives = adjectives.Where(c => c?.FrenchWordId == wordId).ToList();
+            var listOfFrenchAdjectives = adjectives.Where(c => c?.FrenchWordId == wordId).ToList();
             return MapFrenchAdjectivesToWordDefinition(listOfFrenchAdjectives);
         }
         #endregion
@@ -24,9 +23,8 @@ namespace Dictinary.Service.Services.FrenchWordServices
         #region Get French word noun Definition 
         public List<WordDefinition> GetFrenchWordNounDefinition(List<FrenchNoun> nouns, int wordId)
         {
-            var listOfFrenchNouns = new List<FrenchNoun>();
             // Same filter for nouns: null rows are skipped and no match gives an empty list.
-            listOfFrenchNouns = nouns.Where(c => c?.FrenchWordId == wordId).ToList();
+            var listOfFrenchNouns = nouns.Where(c => c?.FrenchWordId == wordId).ToList();
             return MapFrenchNounsToWordDefinition(listOfFrenchNouns);
         }
 

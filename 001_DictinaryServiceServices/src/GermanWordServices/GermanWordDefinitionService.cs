@@ -14,10 +14,9 @@ namespace Dictinary.Service.Services.GermanWordServices
         #region Get German word Adjective Definition 
         public List<WordDefinition> GetGermanWordAdjectiveDefinition(List<GermanAdjective> adjectives, int wordId)
         {
-            var listOfGermanAdjectives = new List<GermanAdjective>();
             // Null rows give a null id that never equals wordId, so they are dropped. A null list
             // throws. No match gives an empty list.
-            listOfGermanAdjectives = adjectives.Where(c => c?.GermanWordId == wordId).ToList();
+            var listOfGermanAdjectives = adjectives.Where(c => c?.GermanWordId == wordId).ToList();
             return MapGermanAdjectivesToWordDefinition(listOfGermanAdjectives);
         }
         #endregion
@@ -25,9 +24,8 @@ namespace Dictinary.Service.Services.GermanWordServices
         #region Get German word noun Definition 
         public List<WordDefinition> GetGermanWordNounDefinition(List<GermanNoun> nouns, int wordId)
         {
-            var listOfGermanNouns = new List<GermanNoun>();
             // Same rule for nouns: null rows are skipped and no match yields an empty list.
-            listOfGermanNouns = nouns.Where(c => c?.GermanWordId == wordId).ToList();
+            var listOfGermanNouns = nouns.Where(c => c?.GermanWordId == wordId).ToList();
             return MapGermanNounsToWordDefinition(listOfGermanNouns);
         }
 

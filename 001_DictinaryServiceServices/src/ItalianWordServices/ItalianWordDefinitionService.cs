@@ -13,20 +13,18 @@ namespace Dictinary.Service.Services.ItalianWordServices
         #region Get Italian word Adjective Definition 
         public List<WordDefinition> GetItalianWordAdjectiveDefinition(List<ItalianAdjective> adjectives, int wordId)
         {
-            var listOfItalianAdjectives = new List<ItalianAdjective>();
             // The null-conditional skips null rows, since a null row yields a null int and never
             // equals wordId. A null adjectives list still throws. No match gives an empty list.
-            listOfItalianAdjectives = adjectives.Where(c => c?.ItalianWordId == wordId).ToList();
+            var listOfItalianAdjectives = adjectives.Where(c => c?.ItalianWordId == wordId).ToList();
             return MapItalianAdjectivesToWordDefinition(listOfItalianAdjectives);
         }
         #endregion
         #region Get Italian word noun Definition 
         public List<WordDefinition> GetItalianWordNounDefinition(List<ItalianNoun> nouns, int wordId)
         {
-            var listOfItalianNouns = new List<ItalianNoun>();
             // Same filter as for adjectives. Null noun rows are dropped rather than throwing, and
             // no match gives an empty list.
-            listOfItalianNouns = nouns.Where(c => c?.ItalianWordId == wordId).ToList();
+            var listOfItalianNouns = nouns.Where(c => c?.ItalianWordId == wordId).ToList();
             return MapItalianNounsToWordDefinition(listOfItalianNouns);
         }
 

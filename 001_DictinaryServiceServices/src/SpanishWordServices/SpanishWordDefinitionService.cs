@@ -19,9 +19,8 @@ namespace Dictinary.Service.Services.SpanishWordServices
         /// </summary>
         public List<WordDefinition> GetSpanishWordAdjectiveDefinition(List<SpanishAdjective> adjectives, int wordId)
         {
-            var spanishAdjectives = new List<SpanishAdjective>();
             // Null rows are skipped; an unknown wordId yields an empty list, not null.
-            spanishAdjectives = adjectives.Where(c => c?.SpanishWordId == wordId).ToList();
+            var spanishAdjectives = adjectives.Where(c => c?.SpanishWordId == wordId).ToList();
 
             return MapSpanishAdjectivesToWordDefinition(spanishAdjectives);
 
@@ -29,8 +28,7 @@ namespace Dictinary.Service.Services.SpanishWordServices
 
         public List<WordDefinition> GetSpanishWordNounDefinition(List<SpanishNoun> nouns, int wordId)
         {
-            var spanishNouns = new List<SpanishNoun>();
-            spanishNouns = nouns.Where(c => c?.SpanishWordId == wordId).ToList();
+            var spanishNouns = nouns.Where(c => c?.SpanishWordId == wordId).ToList();
 
             return MapSpanishNounsToWordDefinition(spanishNouns);
         }

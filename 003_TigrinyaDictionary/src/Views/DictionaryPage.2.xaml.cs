@@ -283,28 +283,26 @@ namespace TigrinyaDictionary.Views
             string similarWords = string.Empty;
             try
             {
-                List<WordDefinition> ListOfWordNouns = listOfWordNouns;
-
-                if (ListOfWordNouns.Count > 0)
+                if (listOfWordNouns.Count > 0)
                 {
                     NounsLayout.IsVisible = true;
                     NounsTitle.Text = "NOUN";
 
                     // ElementAtOrDefault gives null when the index is past the end, so a one-item
                     // list skips the second block without an exception.
-                    if (ListOfWordNouns.ElementAtOrDefault(0) != null)
+                    if (listOfWordNouns.ElementAtOrDefault(0) != null)
                     {
-                        SetPhonetic(ListOfWordNouns, isDefinitionWhenAmharicIsSourceLanguage);
+                        SetPhonetic(listOfWordNouns, isDefinitionWhenAmharicIsSourceLanguage);
 
-                        SetFirstNounDefinitionAndExample(ListOfWordNouns);
+                        SetFirstNounDefinitionAndExample(listOfWordNouns);
 
-                        similarWords = ListOfWordNouns[0]?.Synonymous;
+                        similarWords = listOfWordNouns[0]?.Synonymous;
                     }
 
-                    if (ListOfWordNouns.ElementAtOrDefault(1) != null)
+                    if (listOfWordNouns.ElementAtOrDefault(1) != null)
                     {
-                        SetSecondNounDefinitionAndExample(ListOfWordNouns);
-                        similarWords = ListOfWordNouns[1]?.Synonymous;
+                        SetSecondNounDefinitionAndExample(listOfWordNouns);
+                        similarWords = listOfWordNouns[1]?.Synonymous;
                     }
 
                     SetNounSynonymousListView(similarWords);
@@ -584,7 +582,7 @@ namespace TigrinyaDictionary.Views
             // a list so callers handle both cases the same way.
             if (sourceLanguage == "Tigrinya")
             {
-                return results = wordsEntityList;
+                return wordsEntityList;
             }
             results.Add(wordsEntity);
             return results;
@@ -719,7 +717,7 @@ namespace TigrinyaDictionary.Views
         {
             try
             {
-                if (await CheckIfecentlySearchedWordAlreadyExisted())
+                if (await CheckIfRecentlySearchedWordIsNew())
                 {
                     await SetRecentlySearchedTextColor();
 
@@ -737,28 +735,28 @@ namespace TigrinyaDictionary.Views
         /// stored entry has the WordId of the current word, so the caller may insert it; it is
         /// false when the word is already among the recent searches.
         /// </summary>
-        private async Task<bool> CheckIfecentlySearchedWordAlreadyExisted()
+        private async Task<bool> CheckIfRecentlySearchedWordIsNew()
         {
             List<Recent> recentSearchWordList = await _iRecentSearchWordService.DeleteIfRecentSearchWordsAreMore();
 
-            bool doesWordAlreadyExist = false;
+            bool isWordNew = false;
 
             try
             {
                 if (recentSearchWordList.Count > 0)
                 {
-                    doesWordAlreadyExist = recentSearchWordList.All(recentWord => recentWord.WordId != recentlySearchedWordId);
+                    isWordNew = recentSearchWordList.All(recentWord => recentWord.WordId != recentlySearchedWordId);
                 }
                 else
                 {
-                    doesWordAlreadyExist = true;
+                    isWordNew = true;
                 }
             }
             catch (Exception ex)
             {
                 throw new Exception(ex.Message + " an error while checking if recently searched word already existed.");
             }
-            return doesWordAlreadyExist;
+            return isWordNew;
         }
 
         /// <summary>

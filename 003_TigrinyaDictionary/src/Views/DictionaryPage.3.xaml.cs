@@ -192,8 +192,7 @@ namespace TigrinyaDictionary.Views
         /// <returns></returns>
         private static string SetInformationMessageIfNoResults()
         {
-            string text = "Please make sure the word is spelled correctly or may be the word is not available on our database";
-            return text;
+            return "Please make sure the word is spelled correctly or may be the word is not available on our database";
         }
 
 
@@ -203,8 +202,7 @@ namespace TigrinyaDictionary.Views
         /// <returns></returns>
         private static string SetInformationMessageAboutLanguage()
         {
-            string text = "Please Select the language you want to translate from and translate to";
-            return text;
+            return "Please Select the language you want to translate from and translate to";
         }
 
         /// <summary>
@@ -248,8 +246,7 @@ namespace TigrinyaDictionary.Views
             {
                 // With an empty list no id is changed and the incoming SourceLanguageEnglishWordId
                 // is returned as it came.
-                var englishWord = recentlySearchedWord.Count > 0;
-                if (englishWord)
+                if (recentlySearchedWord.Count > 0)
                 {
                     var setEnglishId = recentlySearchedWord.FirstOrDefault().engId;
                     englishWordId = setEnglishId;
@@ -297,11 +294,11 @@ namespace TigrinyaDictionary.Views
             SearchResultsPanel.IsVisible = true;
             DestinationLanguageSection.IsVisible = IsDestinationLanguageDisplayed;
 
-            var SearchToBeDisplayed = SelectedItem.ToString();
+            var SearchToBeDisplayed = SelectedItem;
 
             ///clicking on a selected another search term will only display that word on the search box but if you clicked on search it will be 
             ///empty. This is the fix to that feature
-            MainSearchBar.Text = SelectedItem.ToString();
+            MainSearchBar.Text = SelectedItem;
             searchWord.Text = SearchToBeDisplayed;
             TextToSpeechButton.IsVisible = true;
             AddToFavorites.IsVisible = true;

@@ -43,8 +43,6 @@ namespace TigrinyaDictionary.Views
                 {
                     FavoriteWordsLabel.IsVisible = false;
                 }
-
-                recentData = null;
             }
             catch (Exception ex)
             {

@@ -248,8 +248,7 @@ namespace TigrinyaDictionary.Views
                     }
                     else
                     {
-                        string informationMessage = string.Empty;
-                        informationMessage = SetInformationMessageAboutLanguage();
+                        string informationMessage = SetInformationMessageAboutLanguage();
                         DisplayTextWhenNoResults(searchWord, informationMessage);
                     }
 

@@ -41,7 +41,7 @@ namespace TigrinyaDictionary.Views
             var wordLabel = new Label
             {
                 FontSize = 20,
-                HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("Start"),
+                HorizontalTextAlignment = TextAlignment.Start,
                 TextColor = (Color)Application.Current.Resources["LinkButton"]
             };
             wordLabel.SetBinding(Label.TextProperty, "Word");
@@ -49,7 +49,7 @@ namespace TigrinyaDictionary.Views
             var favoriteLabel = new Label
             {
                 FontSize = 20,
-                HorizontalTextAlignment = (TextAlignment)new TextAlignmentConverter().ConvertFromInvariantString("End"),
+                HorizontalTextAlignment = TextAlignment.End,
                 TextColor = (Color)Application.Current.Resources["LinkButton"]
             };
             // The favourite marker shows the FavoriteButtonColor value as its text, so that

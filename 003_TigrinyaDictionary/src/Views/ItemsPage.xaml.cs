@@ -185,7 +185,6 @@ namespace TigrinyaDictionary.Views
                 // page adds one more alert per received notification.
                 _notificationManager.NotificationReceived += (sender, eventArgs) =>
                 {
-                    var evtData = (NotificationEventArgs)eventArgs;
                     ShowNotification();
                 };
             }
@@ -215,8 +214,7 @@ namespace TigrinyaDictionary.Views
             // Uses today's local date at the fixed DailyTime; for example, at 14:30 this gives
             // 08:00 today, which is already past. Each part of DailyTime must parse as an int, or
             // int.Parse throws.
-            var ret = new DateTime(today.Year, today.Month, today.Day, int.Parse(dateTime[0]), int.Parse(dateTime[1]), int.Parse(dateTime[2]));
-            return ret;
+            return new DateTime(today.Year, today.Month, today.Day, int.Parse(dateTime[0]), int.Parse(dateTime[1]), int.Parse(dateTime[2]));
         }
         /// <summary>
         /// Share the app download link to friends using social media.

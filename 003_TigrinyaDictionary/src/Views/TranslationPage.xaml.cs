@@ -76,7 +76,7 @@ namespace TigrinyaDictionary.Views
 
         private void TapGestureRecognizer_Tapped(object sender, EventArgs e)
         {
-            source.Focus(); ;
+            source.Focus();
         }
 
         private void SwitchLanguages_Clicked(object sender, EventArgs e)
@@ -156,7 +156,7 @@ namespace TigrinyaDictionary.Views
             ApiResponse apiResponse = await _iHttpClientService.GetWordTranslationFromDeepTranslate(sourceLanguageCode, targetLanguageCode, SourceText);
 
             // Deep Translate's error text is kept even when its fallback runs, so a Google failure
-            // message is appended to it at 161 rather than replacing it.
+            // message is appended to it below rather than replacing it.
             if (!string.IsNullOrEmpty(apiResponse.ResponseErrorMessage))
             {
                 errorMessage = "An error with th Deep translate Api: " + apiResponse.ResponseErrorMessage;

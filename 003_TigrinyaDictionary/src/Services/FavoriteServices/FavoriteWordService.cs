@@ -67,8 +67,7 @@ namespace TigrinyaDictionary.Services.FavoriteServices
 
         public string GetHtmlDecode(string htmlCode)
         {
-            var srt = WebUtility.HtmlDecode(htmlCode);
-            return srt;
+            return WebUtility.HtmlDecode(htmlCode);
         }
 
         /// <summary>
