@@ -56,7 +56,7 @@ namespace TigrinyaDictionary.Views
         }
         #endregion
 
-        #region The two fs responsible for identifying the product type whether it is free or in app purchase and setting the word speech aspect per Os
+        #region The two functions responsible for identifying the product type whether it is free or in app purchase and setting the word speech aspect per Os
 
         /// <summary>
         /// Identities if product type is free or in application.

@@ -29,9 +29,6 @@ namespace TigrinyaDictionary.Services.HttpClientServices
         {
             ApiResponse apiResponse = new ApiResponse();
 
-            string apiKey = "";
-
-            string errorMessageResponse = "";
             object dataObject = null;
 
             try
@@ -75,9 +72,6 @@ namespace TigrinyaDictionary.Services.HttpClientServices
         {
             string response = string.Empty;
 
-            string apiKey = "";
-
-            string errorMessageResponse = "";
             ApiResponse apiResponse = new ApiResponse();
             object dataObject = null;
 
@@ -133,7 +127,6 @@ namespace TigrinyaDictionary.Services.HttpClientServices
 
             string apiKey = "YOUR_DEEPSEEK_API_KEY";
 
-            string errorMessageResponse = "";
             string errorResponse = "";
             object dataObject = null;
             ApiResponse apiResponse = new ApiResponse();
@@ -188,9 +181,6 @@ namespace TigrinyaDictionary.Services.HttpClientServices
 
         public ApiResponse CreateChatCompletion(string messageContent)
         {
-            string apiKey = "";
-
-            string errorMessageResponse = "";
             string errorResponse = "";
             ApiResponse apiResponse = new ApiResponse();
             object dataObject = null;
