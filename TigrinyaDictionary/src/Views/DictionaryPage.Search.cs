@@ -294,19 +294,17 @@ namespace TigrinyaDictionary.Views
             SearchResultsPanel.IsVisible = true;
             DestinationLanguageSection.IsVisible = IsDestinationLanguageDisplayed;
 
-            var SearchToBeDisplayed = SelectedItem;
-
             ///clicking on a selected another search term will only display that word on the search box but if you clicked on search it will be 
             ///empty. This is the fix to that feature
             MainSearchBar.Text = SelectedItem;
-            searchWord.Text = SearchToBeDisplayed;
+            searchWord.Text = SelectedItem;
             TextToSpeechButton.IsVisible = true;
             AddToFavorites.IsVisible = true;
             // Clearing the source and hiding the list closes any open suggestions once a result is
             // shown.
             AutoCompleteListView.ItemsSource = null;
             AutoCompleteListView.IsVisible = false;
-            TextToSpeechSearchWord = SearchToBeDisplayed;
+            TextToSpeechSearchWord = SelectedItem;
         }
 
         /// <summary>
